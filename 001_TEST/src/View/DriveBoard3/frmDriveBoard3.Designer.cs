@@ -1,0 +1,1052 @@
+namespace TEST.View.DriveBoard3
+{
+    partial class frmDriveBoard3
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要修改
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmDriveBoard3));
+            this.label1 = new System.Windows.Forms.Label();
+            this.button1 = new System.Windows.Forms.Button();
+            this.button2 = new System.Windows.Forms.Button();
+            this.button4 = new System.Windows.Forms.Button();
+            this.label2 = new System.Windows.Forms.Label();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.button3 = new System.Windows.Forms.Button();
+            this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
+            this.s_text = new System.Windows.Forms.NumericUpDown();
+            this.label3 = new System.Windows.Forms.Label();
+            this.button5 = new System.Windows.Forms.Button();
+            this.e_text = new System.Windows.Forms.NumericUpDown();
+            this.txt_ret = new System.Windows.Forms.TextBox();
+            this.but_stop = new System.Windows.Forms.Button();
+            this.but_clr = new System.Windows.Forms.Button();
+            this.label4 = new System.Windows.Forms.Label();
+            this.label5 = new System.Windows.Forms.Label();
+            this.label6 = new System.Windows.Forms.Label();
+            this.txt_nid = new System.Windows.Forms.NumericUpDown();
+            this.txt_layer = new System.Windows.Forms.NumericUpDown();
+            this.txt_col = new System.Windows.Forms.NumericUpDown();
+            this.txt_motor_round_time = new System.Windows.Forms.NumericUpDown();
+            this.txt_max_current = new System.Windows.Forms.NumericUpDown();
+            this.txt_min_current = new System.Windows.Forms.NumericUpDown();
+            this.label7 = new System.Windows.Forms.Label();
+            this.label8 = new System.Windows.Forms.Label();
+            this.label9 = new System.Windows.Forms.Label();
+            this.button7 = new System.Windows.Forms.Button();
+            this.button8 = new System.Windows.Forms.Button();
+            this.txt_max_release_time = new System.Windows.Forms.NumericUpDown();
+            this.label10 = new System.Windows.Forms.Label();
+            this.label11 = new System.Windows.Forms.Label();
+            this.label12 = new System.Windows.Forms.Label();
+            this.label13 = new System.Windows.Forms.Label();
+            this.label14 = new System.Windows.Forms.Label();
+            this.label15 = new System.Windows.Forms.Label();
+            this.txt_use_485 = new System.Windows.Forms.ComboBox();
+            this.but_getIRcheck = new System.Windows.Forms.Button();
+            this.txt_hex = new System.Windows.Forms.TextBox();
+            this.check_useirchk = new System.Windows.Forms.CheckBox();
+            this.lab_data = new System.Windows.Forms.Label();
+            this.but_relay1 = new System.Windows.Forms.Button();
+            this.but_relay2 = new System.Windows.Forms.Button();
+            this.but_clrhex = new System.Windows.Forms.Button();
+            this.but_getTemperature = new System.Windows.Forms.Button();
+            this.chk_LoopSend = new System.Windows.Forms.CheckBox();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.but_relay3 = new System.Windows.Forms.Button();
+            this.but_relay4 = new System.Windows.Forms.Button();
+            this.chk_saveContent = new System.Windows.Forms.CheckBox();
+            this.chk_GetTemperLoop = new System.Windows.Forms.CheckBox();
+            this.tim_temperloop = new System.Windows.Forms.Timer(this.components);
+            this.combo_SlotType = new System.Windows.Forms.ComboBox();
+            this.label17 = new System.Windows.Forms.Label();
+            this.chk_UseElevator = new System.Windows.Forms.CheckBox();
+            this.but_DcsByTime = new System.Windows.Forms.Button();
+            this.txt_DcsTime = new System.Windows.Forms.NumericUpDown();
+            this.label16 = new System.Windows.Forms.Label();
+            this.radio_cv138191 = new System.Windows.Forms.RadioButton();
+            this.radio_cv152100 = new System.Windows.Forms.RadioButton();
+            this.label18 = new System.Windows.Forms.Label();
+            this.checkBox1 = new System.Windows.Forms.CheckBox();
+            this.btnSave = new System.Windows.Forms.Button();
+            this.cmbComPort = new System.Windows.Forms.TextBox();
+            this.label19 = new System.Windows.Forms.Label();
+            this.statusStrip1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.s_text)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.e_text)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_nid)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_layer)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_col)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_motor_round_time)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_max_current)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_min_current)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_max_release_time)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_DcsTime)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(20, 25);
+            this.label1.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(89, 20);
+            this.label1.TabIndex = 1;
+            this.label1.Text = "串口编号";
+            // 
+            // button1
+            // 
+            this.button1.Location = new System.Drawing.Point(237, 13);
+            this.button1.Margin = new System.Windows.Forms.Padding(5);
+            this.button1.Name = "button1";
+            this.button1.Size = new System.Drawing.Size(113, 45);
+            this.button1.TabIndex = 2;
+            this.button1.Text = "打开串口";
+            this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            // 
+            // button2
+            // 
+            this.button2.Location = new System.Drawing.Point(360, 13);
+            this.button2.Margin = new System.Windows.Forms.Padding(5);
+            this.button2.Name = "button2";
+            this.button2.Size = new System.Drawing.Size(113, 45);
+            this.button2.TabIndex = 3;
+            this.button2.Text = "关闭串口";
+            this.button2.UseVisualStyleBackColor = true;
+            this.button2.Click += new System.EventHandler(this.button2_Click);
+            // 
+            // button4
+            // 
+            this.button4.Location = new System.Drawing.Point(237, 68);
+            this.button4.Margin = new System.Windows.Forms.Padding(5);
+            this.button4.Name = "button4";
+            this.button4.Size = new System.Drawing.Size(113, 45);
+            this.button4.TabIndex = 6;
+            this.button4.Text = "出货";
+            this.button4.UseVisualStyleBackColor = true;
+            this.button4.Click += new System.EventHandler(this.button4_Click);
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(20, 59);
+            this.label2.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(89, 20);
+            this.label2.TabIndex = 5;
+            this.label2.Text = "货道编号";
+            // 
+            // statusStrip1
+            // 
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripStatusLabel1});
+            this.statusStrip1.Location = new System.Drawing.Point(0, 169);
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip1.Size = new System.Drawing.Size(577, 22);
+            this.statusStrip1.TabIndex = 7;
+            this.statusStrip1.Text = "statusStrip1";
+            // 
+            // toolStripStatusLabel1
+            // 
+            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
+            this.toolStripStatusLabel1.Size = new System.Drawing.Size(85, 17);
+            this.toolStripStatusLabel1.Text = "请先打开串口";
+            // 
+            // button3
+            // 
+            this.button3.Location = new System.Drawing.Point(731, 68);
+            this.button3.Margin = new System.Windows.Forms.Padding(5);
+            this.button3.Name = "button3";
+            this.button3.Size = new System.Drawing.Size(113, 45);
+            this.button3.TabIndex = 8;
+            this.button3.Text = "握手";
+            this.button3.UseVisualStyleBackColor = true;
+            this.button3.Click += new System.EventHandler(this.button3_Click);
+            // 
+            // numericUpDown1
+            // 
+            this.numericUpDown1.Location = new System.Drawing.Point(118, 56);
+            this.numericUpDown1.Maximum = new decimal(new int[] {
+            299,
+            0,
+            0,
+            0});
+            this.numericUpDown1.Name = "numericUpDown1";
+            this.numericUpDown1.Size = new System.Drawing.Size(110, 30);
+            this.numericUpDown1.TabIndex = 9;
+            this.numericUpDown1.ValueChanged += new System.EventHandler(this.numericUpDown1_ValueChanged);
+            // 
+            // s_text
+            // 
+            this.s_text.Location = new System.Drawing.Point(118, 94);
+            this.s_text.Maximum = new decimal(new int[] {
+            299,
+            0,
+            0,
+            0});
+            this.s_text.Name = "s_text";
+            this.s_text.Size = new System.Drawing.Size(47, 30);
+            this.s_text.TabIndex = 11;
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(20, 97);
+            this.label3.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(89, 20);
+            this.label3.TabIndex = 10;
+            this.label3.Text = "货道编号";
+            // 
+            // button5
+            // 
+            this.button5.Location = new System.Drawing.Point(237, 123);
+            this.button5.Margin = new System.Windows.Forms.Padding(5);
+            this.button5.Name = "button5";
+            this.button5.Size = new System.Drawing.Size(113, 45);
+            this.button5.TabIndex = 12;
+            this.button5.Text = "全部测试";
+            this.button5.UseVisualStyleBackColor = true;
+            this.button5.Click += new System.EventHandler(this.button5_Click);
+            // 
+            // e_text
+            // 
+            this.e_text.Location = new System.Drawing.Point(171, 94);
+            this.e_text.Maximum = new decimal(new int[] {
+            299,
+            0,
+            0,
+            0});
+            this.e_text.Name = "e_text";
+            this.e_text.Size = new System.Drawing.Size(57, 30);
+            this.e_text.TabIndex = 13;
+            this.e_text.Value = new decimal(new int[] {
+            60,
+            0,
+            0,
+            0});
+            // 
+            // txt_ret
+            // 
+            this.txt_ret.Font = new System.Drawing.Font("SimSun", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txt_ret.Location = new System.Drawing.Point(12, 328);
+            this.txt_ret.Multiline = true;
+            this.txt_ret.Name = "txt_ret";
+            this.txt_ret.ReadOnly = true;
+            this.txt_ret.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txt_ret.Size = new System.Drawing.Size(531, 317);
+            this.txt_ret.TabIndex = 14;
+            // 
+            // but_stop
+            // 
+            this.but_stop.Location = new System.Drawing.Point(360, 123);
+            this.but_stop.Margin = new System.Windows.Forms.Padding(5);
+            this.but_stop.Name = "but_stop";
+            this.but_stop.Size = new System.Drawing.Size(113, 45);
+            this.but_stop.TabIndex = 12;
+            this.but_stop.Text = "停止测试";
+            this.but_stop.UseVisualStyleBackColor = true;
+            this.but_stop.Click += new System.EventHandler(this.but_stop_Click);
+            // 
+            // but_clr
+            // 
+            this.but_clr.Location = new System.Drawing.Point(483, 14);
+            this.but_clr.Margin = new System.Windows.Forms.Padding(5);
+            this.but_clr.Name = "but_clr";
+            this.but_clr.Size = new System.Drawing.Size(60, 154);
+            this.but_clr.TabIndex = 15;
+            this.but_clr.Text = "清空";
+            this.but_clr.UseVisualStyleBackColor = true;
+            this.but_clr.Click += new System.EventHandler(this.button6_Click);
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(854, 133);
+            this.label4.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(29, 20);
+            this.label4.TabIndex = 18;
+            this.label4.Text = "列";
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(854, 78);
+            this.label5.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(29, 20);
+            this.label5.TabIndex = 17;
+            this.label5.Text = "层";
+            // 
+            // label6
+            // 
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(854, 23);
+            this.label6.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(69, 20);
+            this.label6.TabIndex = 16;
+            this.label6.Text = "新编号";
+            // 
+            // txt_nid
+            // 
+            this.txt_nid.Enabled = false;
+            this.txt_nid.Location = new System.Drawing.Point(931, 17);
+            this.txt_nid.Maximum = new decimal(new int[] {
+            15,
+            0,
+            0,
+            0});
+            this.txt_nid.Name = "txt_nid";
+            this.txt_nid.Size = new System.Drawing.Size(130, 30);
+            this.txt_nid.TabIndex = 19;
+            // 
+            // txt_layer
+            // 
+            this.txt_layer.Location = new System.Drawing.Point(931, 68);
+            this.txt_layer.Maximum = new decimal(new int[] {
+            6,
+            0,
+            0,
+            0});
+            this.txt_layer.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.txt_layer.Name = "txt_layer";
+            this.txt_layer.Size = new System.Drawing.Size(130, 30);
+            this.txt_layer.TabIndex = 20;
+            this.txt_layer.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            // 
+            // txt_col
+            // 
+            this.txt_col.Location = new System.Drawing.Point(931, 123);
+            this.txt_col.Maximum = new decimal(new int[] {
+            10,
+            0,
+            0,
+            0});
+            this.txt_col.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.txt_col.Name = "txt_col";
+            this.txt_col.Size = new System.Drawing.Size(130, 30);
+            this.txt_col.TabIndex = 21;
+            this.txt_col.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            // 
+            // txt_motor_round_time
+            // 
+            this.txt_motor_round_time.Location = new System.Drawing.Point(1187, 121);
+            this.txt_motor_round_time.Maximum = new decimal(new int[] {
+            5000,
+            0,
+            0,
+            0});
+            this.txt_motor_round_time.Minimum = new decimal(new int[] {
+            4000,
+            0,
+            0,
+            0});
+            this.txt_motor_round_time.Name = "txt_motor_round_time";
+            this.txt_motor_round_time.Size = new System.Drawing.Size(95, 30);
+            this.txt_motor_round_time.TabIndex = 27;
+            this.txt_motor_round_time.Value = new decimal(new int[] {
+            4000,
+            0,
+            0,
+            0});
+            // 
+            // txt_max_current
+            // 
+            this.txt_max_current.Location = new System.Drawing.Point(1187, 66);
+            this.txt_max_current.Maximum = new decimal(new int[] {
+            5000,
+            0,
+            0,
+            0});
+            this.txt_max_current.Minimum = new decimal(new int[] {
+            500,
+            0,
+            0,
+            0});
+            this.txt_max_current.Name = "txt_max_current";
+            this.txt_max_current.Size = new System.Drawing.Size(95, 30);
+            this.txt_max_current.TabIndex = 26;
+            this.txt_max_current.Value = new decimal(new int[] {
+            3000,
+            0,
+            0,
+            0});
+            // 
+            // txt_min_current
+            // 
+            this.txt_min_current.Location = new System.Drawing.Point(1187, 15);
+            this.txt_min_current.Maximum = new decimal(new int[] {
+            10,
+            0,
+            0,
+            0});
+            this.txt_min_current.Minimum = new decimal(new int[] {
+            5,
+            0,
+            0,
+            0});
+            this.txt_min_current.Name = "txt_min_current";
+            this.txt_min_current.Size = new System.Drawing.Size(95, 30);
+            this.txt_min_current.TabIndex = 25;
+            this.txt_min_current.Value = new decimal(new int[] {
+            5,
+            0,
+            0,
+            0});
+            // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.Font = new System.Drawing.Font("SimSun", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label7.Location = new System.Drawing.Point(1098, 131);
+            this.label7.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label7.Name = "label7";
+            this.label7.Size = new System.Drawing.Size(91, 14);
+            this.label7.TabIndex = 24;
+            this.label7.Text = "最长转动时间";
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Location = new System.Drawing.Point(1098, 76);
+            this.label8.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(89, 20);
+            this.label8.TabIndex = 23;
+            this.label8.Text = "最大电流";
+            // 
+            // label9
+            // 
+            this.label9.AutoSize = true;
+            this.label9.Location = new System.Drawing.Point(1098, 21);
+            this.label9.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label9.Name = "label9";
+            this.label9.Size = new System.Drawing.Size(89, 20);
+            this.label9.TabIndex = 22;
+            this.label9.Text = "最小电流";
+            // 
+            // button7
+            // 
+            this.button7.Location = new System.Drawing.Point(593, 213);
+            this.button7.Margin = new System.Windows.Forms.Padding(5);
+            this.button7.Name = "button7";
+            this.button7.Size = new System.Drawing.Size(151, 42);
+            this.button7.TabIndex = 28;
+            this.button7.Text = "获取";
+            this.button7.UseVisualStyleBackColor = true;
+            this.button7.Click += new System.EventHandler(this.button7_Click);
+            // 
+            // button8
+            // 
+            this.button8.Location = new System.Drawing.Point(746, 213);
+            this.button8.Margin = new System.Windows.Forms.Padding(5);
+            this.button8.Name = "button8";
+            this.button8.Size = new System.Drawing.Size(145, 42);
+            this.button8.TabIndex = 29;
+            this.button8.Text = "写入";
+            this.button8.UseVisualStyleBackColor = true;
+            this.button8.Click += new System.EventHandler(this.button8_Click);
+            // 
+            // txt_max_release_time
+            // 
+            this.txt_max_release_time.Location = new System.Drawing.Point(916, 166);
+            this.txt_max_release_time.Maximum = new decimal(new int[] {
+            2000,
+            0,
+            0,
+            0});
+            this.txt_max_release_time.Minimum = new decimal(new int[] {
+            200,
+            0,
+            0,
+            0});
+            this.txt_max_release_time.Name = "txt_max_release_time";
+            this.txt_max_release_time.Size = new System.Drawing.Size(95, 30);
+            this.txt_max_release_time.TabIndex = 33;
+            this.txt_max_release_time.Value = new decimal(new int[] {
+            2000,
+            0,
+            0,
+            0});
+            // 
+            // label10
+            // 
+            this.label10.AutoSize = true;
+            this.label10.Font = new System.Drawing.Font("SimSun", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label10.Location = new System.Drawing.Point(810, 176);
+            this.label10.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label10.Name = "label10";
+            this.label10.Size = new System.Drawing.Size(105, 14);
+            this.label10.TabIndex = 32;
+            this.label10.Text = "电磁锁吸合时间";
+            // 
+            // label11
+            // 
+            this.label11.AutoSize = true;
+            this.label11.Font = new System.Drawing.Font("SimSun", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.label11.Location = new System.Drawing.Point(581, 173);
+            this.label11.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label11.Name = "label11";
+            this.label11.Size = new System.Drawing.Size(71, 16);
+            this.label11.TabIndex = 30;
+            this.label11.Text = "接口类型";
+            // 
+            // label12
+            // 
+            this.label12.AutoSize = true;
+            this.label12.Location = new System.Drawing.Point(1286, 19);
+            this.label12.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label12.Name = "label12";
+            this.label12.Size = new System.Drawing.Size(29, 20);
+            this.label12.TabIndex = 34;
+            this.label12.Text = "mA";
+            // 
+            // label13
+            // 
+            this.label13.AutoSize = true;
+            this.label13.Location = new System.Drawing.Point(1286, 71);
+            this.label13.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label13.Name = "label13";
+            this.label13.Size = new System.Drawing.Size(29, 20);
+            this.label13.TabIndex = 35;
+            this.label13.Text = "mA";
+            // 
+            // label14
+            // 
+            this.label14.AutoSize = true;
+            this.label14.Location = new System.Drawing.Point(1286, 131);
+            this.label14.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label14.Name = "label14";
+            this.label14.Size = new System.Drawing.Size(29, 20);
+            this.label14.TabIndex = 35;
+            this.label14.Text = "mS";
+            // 
+            // label15
+            // 
+            this.label15.AutoSize = true;
+            this.label15.Location = new System.Drawing.Point(1015, 237);
+            this.label15.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label15.Name = "label15";
+            this.label15.Size = new System.Drawing.Size(29, 20);
+            this.label15.TabIndex = 35;
+            this.label15.Text = "mS";
+            // 
+            // txt_use_485
+            // 
+            this.txt_use_485.Enabled = false;
+            this.txt_use_485.FormattingEnabled = true;
+            this.txt_use_485.Items.AddRange(new object[] {
+            "232",
+            "485"});
+            this.txt_use_485.Location = new System.Drawing.Point(660, 167);
+            this.txt_use_485.Name = "txt_use_485";
+            this.txt_use_485.Size = new System.Drawing.Size(130, 28);
+            this.txt_use_485.TabIndex = 36;
+            // 
+            // but_getIRcheck
+            // 
+            this.but_getIRcheck.Location = new System.Drawing.Point(361, 178);
+            this.but_getIRcheck.Margin = new System.Windows.Forms.Padding(5);
+            this.but_getIRcheck.Name = "but_getIRcheck";
+            this.but_getIRcheck.Size = new System.Drawing.Size(181, 40);
+            this.but_getIRcheck.TabIndex = 38;
+            this.but_getIRcheck.Text = "获取货道检测状态";
+            this.but_getIRcheck.UseVisualStyleBackColor = true;
+            this.but_getIRcheck.Click += new System.EventHandler(this.but_getIRcheck_Click);
+            // 
+            // txt_hex
+            // 
+            this.txt_hex.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.txt_hex.Location = new System.Drawing.Point(549, 283);
+            this.txt_hex.Multiline = true;
+            this.txt_hex.Name = "txt_hex";
+            this.txt_hex.ReadOnly = true;
+            this.txt_hex.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txt_hex.Size = new System.Drawing.Size(497, 362);
+            this.txt_hex.TabIndex = 39;
+            // 
+            // check_useirchk
+            // 
+            this.check_useirchk.AutoSize = true;
+            this.check_useirchk.Font = new System.Drawing.Font("SimSun", 10F);
+            this.check_useirchk.Location = new System.Drawing.Point(24, 189);
+            this.check_useirchk.Name = "check_useirchk";
+            this.check_useirchk.Size = new System.Drawing.Size(110, 18);
+            this.check_useirchk.TabIndex = 40;
+            this.check_useirchk.Text = "启用掉货检测";
+            this.check_useirchk.UseVisualStyleBackColor = true;
+            // 
+            // lab_data
+            // 
+            this.lab_data.AutoSize = true;
+            this.lab_data.Font = new System.Drawing.Font("SimSun", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.lab_data.Location = new System.Drawing.Point(551, 261);
+            this.lab_data.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.lab_data.Name = "lab_data";
+            this.lab_data.Size = new System.Drawing.Size(111, 16);
+            this.lab_data.TabIndex = 42;
+            this.lab_data.Text = "收发字节[HEX]";
+            // 
+            // but_relay1
+            // 
+            this.but_relay1.Location = new System.Drawing.Point(23, 225);
+            this.but_relay1.Margin = new System.Windows.Forms.Padding(5);
+            this.but_relay1.Name = "but_relay1";
+            this.but_relay1.Size = new System.Drawing.Size(96, 30);
+            this.but_relay1.TabIndex = 43;
+            this.but_relay1.Text = "继电器1";
+            this.but_relay1.UseVisualStyleBackColor = true;
+            this.but_relay1.Click += new System.EventHandler(this.but_relay1_Click);
+            // 
+            // but_relay2
+            // 
+            this.but_relay2.Location = new System.Drawing.Point(120, 225);
+            this.but_relay2.Margin = new System.Windows.Forms.Padding(5);
+            this.but_relay2.Name = "but_relay2";
+            this.but_relay2.Size = new System.Drawing.Size(96, 30);
+            this.but_relay2.TabIndex = 44;
+            this.but_relay2.Text = "继电器2";
+            this.but_relay2.UseVisualStyleBackColor = true;
+            this.but_relay2.Click += new System.EventHandler(this.but_relay1_Click);
+            // 
+            // but_clrhex
+            // 
+            this.but_clrhex.Location = new System.Drawing.Point(901, 213);
+            this.but_clrhex.Margin = new System.Windows.Forms.Padding(5);
+            this.but_clrhex.Name = "but_clrhex";
+            this.but_clrhex.Size = new System.Drawing.Size(145, 42);
+            this.but_clrhex.TabIndex = 45;
+            this.but_clrhex.Text = "清空收发字节";
+            this.but_clrhex.UseVisualStyleBackColor = true;
+            this.but_clrhex.Click += new System.EventHandler(this.but_clrhex_Click);
+            // 
+            // but_getTemperature
+            // 
+            this.but_getTemperature.Enabled = false;
+            this.but_getTemperature.Location = new System.Drawing.Point(237, 178);
+            this.but_getTemperature.Margin = new System.Windows.Forms.Padding(5);
+            this.but_getTemperature.Name = "but_getTemperature";
+            this.but_getTemperature.Size = new System.Drawing.Size(111, 40);
+            this.but_getTemperature.TabIndex = 46;
+            this.but_getTemperature.Text = "获取温度";
+            this.but_getTemperature.UseVisualStyleBackColor = true;
+            this.but_getTemperature.Click += new System.EventHandler(this.but_getTemperature_Click);
+            // 
+            // chk_LoopSend
+            // 
+            this.chk_LoopSend.AutoSize = true;
+            this.chk_LoopSend.Font = new System.Drawing.Font("SimSun", 10F);
+            this.chk_LoopSend.Location = new System.Drawing.Point(437, 226);
+            this.chk_LoopSend.Name = "chk_LoopSend";
+            this.chk_LoopSend.Size = new System.Drawing.Size(82, 18);
+            this.chk_LoopSend.TabIndex = 47;
+            this.chk_LoopSend.Text = "循环测试";
+            this.chk_LoopSend.UseVisualStyleBackColor = true;
+            this.chk_LoopSend.CheckedChanged += new System.EventHandler(this.chk_LoopSend_CheckedChanged);
+            // 
+            // timer1
+            // 
+            this.timer1.Interval = 50;
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 
+            // but_relay3
+            // 
+            this.but_relay3.Location = new System.Drawing.Point(217, 225);
+            this.but_relay3.Margin = new System.Windows.Forms.Padding(5);
+            this.but_relay3.Name = "but_relay3";
+            this.but_relay3.Size = new System.Drawing.Size(96, 30);
+            this.but_relay3.TabIndex = 48;
+            this.but_relay3.Text = "继电器3";
+            this.but_relay3.UseVisualStyleBackColor = true;
+            this.but_relay3.Click += new System.EventHandler(this.but_relay1_Click);
+            // 
+            // but_relay4
+            // 
+            this.but_relay4.Location = new System.Drawing.Point(314, 225);
+            this.but_relay4.Margin = new System.Windows.Forms.Padding(5);
+            this.but_relay4.Name = "but_relay4";
+            this.but_relay4.Size = new System.Drawing.Size(96, 30);
+            this.but_relay4.TabIndex = 49;
+            this.but_relay4.Text = "继电器4";
+            this.but_relay4.UseVisualStyleBackColor = true;
+            this.but_relay4.Click += new System.EventHandler(this.but_relay1_Click);
+            // 
+            // chk_saveContent
+            // 
+            this.chk_saveContent.AutoSize = true;
+            this.chk_saveContent.Font = new System.Drawing.Font("SimSun", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.chk_saveContent.Location = new System.Drawing.Point(437, 245);
+            this.chk_saveContent.Name = "chk_saveContent";
+            this.chk_saveContent.Size = new System.Drawing.Size(110, 18);
+            this.chk_saveContent.TabIndex = 50;
+            this.chk_saveContent.Text = "保存测试结果";
+            this.chk_saveContent.UseVisualStyleBackColor = true;
+            this.chk_saveContent.CheckedChanged += new System.EventHandler(this.chk_saveContent_CheckedChanged);
+            this.chk_saveContent.Click += new System.EventHandler(this.chk_saveContent_Click);
+            // 
+            // chk_GetTemperLoop
+            // 
+            this.chk_GetTemperLoop.AutoSize = true;
+            this.chk_GetTemperLoop.Font = new System.Drawing.Font("SimSun", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.chk_GetTemperLoop.Location = new System.Drawing.Point(437, 265);
+            this.chk_GetTemperLoop.Name = "chk_GetTemperLoop";
+            this.chk_GetTemperLoop.Size = new System.Drawing.Size(110, 18);
+            this.chk_GetTemperLoop.TabIndex = 51;
+            this.chk_GetTemperLoop.Text = "循环获取温度";
+            this.chk_GetTemperLoop.UseVisualStyleBackColor = true;
+            this.chk_GetTemperLoop.Click += new System.EventHandler(this.chk_GetTemperLoop_Click);
+            // 
+            // tim_temperloop
+            // 
+            this.tim_temperloop.Interval = 200;
+            this.tim_temperloop.Tick += new System.EventHandler(this.tim_temperloop_Tick);
+            // 
+            // combo_SlotType
+            // 
+            this.combo_SlotType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.combo_SlotType.FormattingEnabled = true;
+            this.combo_SlotType.Location = new System.Drawing.Point(117, 140);
+            this.combo_SlotType.Name = "combo_SlotType";
+            this.combo_SlotType.Size = new System.Drawing.Size(112, 28);
+            this.combo_SlotType.TabIndex = 55;
+            // 
+            // label17
+            // 
+            this.label17.AutoSize = true;
+            this.label17.Location = new System.Drawing.Point(20, 145);
+            this.label17.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label17.Name = "label17";
+            this.label17.Size = new System.Drawing.Size(89, 20);
+            this.label17.TabIndex = 54;
+            this.label17.Text = "货道类型";
+            // 
+            // chk_UseElevator
+            // 
+            this.chk_UseElevator.AutoSize = true;
+            this.chk_UseElevator.Font = new System.Drawing.Font("SimSun", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.chk_UseElevator.Location = new System.Drawing.Point(137, 189);
+            this.chk_UseElevator.Name = "chk_UseElevator";
+            this.chk_UseElevator.Size = new System.Drawing.Size(96, 18);
+            this.chk_UseElevator.TabIndex = 56;
+            this.chk_UseElevator.Text = "使用升降机";
+            this.chk_UseElevator.UseVisualStyleBackColor = true;
+            // 
+            // but_DcsByTime
+            // 
+            this.but_DcsByTime.Location = new System.Drawing.Point(23, 261);
+            this.but_DcsByTime.Margin = new System.Windows.Forms.Padding(5);
+            this.but_DcsByTime.Name = "but_DcsByTime";
+            this.but_DcsByTime.Size = new System.Drawing.Size(181, 32);
+            this.but_DcsByTime.TabIndex = 57;
+            this.but_DcsByTime.Text = "靠时长控制电磁锁";
+            this.but_DcsByTime.UseVisualStyleBackColor = true;
+            this.but_DcsByTime.Click += new System.EventHandler(this.but_DcsByTime_Click);
+            // 
+            // txt_DcsTime
+            // 
+            this.txt_DcsTime.Location = new System.Drawing.Point(217, 261);
+            this.txt_DcsTime.Maximum = new decimal(new int[] {
+            3000,
+            0,
+            0,
+            0});
+            this.txt_DcsTime.Name = "txt_DcsTime";
+            this.txt_DcsTime.Size = new System.Drawing.Size(147, 30);
+            this.txt_DcsTime.TabIndex = 58;
+            // 
+            // label16
+            // 
+            this.label16.AutoSize = true;
+            this.label16.Location = new System.Drawing.Point(372, 267);
+            this.label16.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label16.Name = "label16";
+            this.label16.Size = new System.Drawing.Size(29, 20);
+            this.label16.TabIndex = 59;
+            this.label16.Text = "mS";
+            // 
+            // radio_cv138191
+            // 
+            this.radio_cv138191.AutoSize = true;
+            this.radio_cv138191.Checked = true;
+            this.radio_cv138191.Font = new System.Drawing.Font("SimSun", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.radio_cv138191.Location = new System.Drawing.Point(132, 302);
+            this.radio_cv138191.Name = "radio_cv138191";
+            this.radio_cv138191.Size = new System.Drawing.Size(137, 18);
+            this.radio_cv138191.TabIndex = 60;
+            this.radio_cv138191.TabStop = true;
+            this.radio_cv138191.Text = "CV138191(60货道)";
+            this.radio_cv138191.UseVisualStyleBackColor = true;
+            this.radio_cv138191.CheckedChanged += new System.EventHandler(this.radio_cv138191_CheckedChanged);
+            // 
+            // radio_cv152100
+            // 
+            this.radio_cv152100.AutoSize = true;
+            this.radio_cv152100.Font = new System.Drawing.Font("SimSun", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.radio_cv152100.Location = new System.Drawing.Point(271, 302);
+            this.radio_cv152100.Name = "radio_cv152100";
+            this.radio_cv152100.Size = new System.Drawing.Size(144, 18);
+            this.radio_cv152100.TabIndex = 61;
+            this.radio_cv152100.Text = "CV152100(100货道)";
+            this.radio_cv152100.UseVisualStyleBackColor = true;
+            this.radio_cv152100.CheckedChanged += new System.EventHandler(this.radio_cv152100_CheckedChanged);
+            // 
+            // label18
+            // 
+            this.label18.AutoSize = true;
+            this.label18.Location = new System.Drawing.Point(20, 299);
+            this.label18.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.label18.Name = "label18";
+            this.label18.Size = new System.Drawing.Size(109, 20);
+            this.label18.TabIndex = 62;
+            this.label18.Text = "驱动板类型";
+            // 
+            // checkBox1
+            // 
+            this.checkBox1.AutoSize = true;
+            this.checkBox1.Font = new System.Drawing.Font("SimSun", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.checkBox1.Location = new System.Drawing.Point(437, 289);
+            this.checkBox1.Name = "checkBox1";
+            this.checkBox1.Size = new System.Drawing.Size(110, 18);
+            this.checkBox1.TabIndex = 63;
+            this.checkBox1.Text = "循环测试货道";
+            this.checkBox1.UseVisualStyleBackColor = true;
+            // 
+            // btnSave
+            // 
+            this.btnSave.Location = new System.Drawing.Point(360, 66);
+            this.btnSave.Margin = new System.Windows.Forms.Padding(5);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Size = new System.Drawing.Size(113, 45);
+            this.btnSave.TabIndex = 64;
+            this.btnSave.Text = "儲存設定";
+            this.btnSave.UseVisualStyleBackColor = true;
+            // 
+            // cmbComPort
+            // 
+            this.cmbComPort.Location = new System.Drawing.Point(117, 16);
+            this.cmbComPort.Name = "cmbComPort";
+            this.cmbComPort.Size = new System.Drawing.Size(110, 30);
+            this.cmbComPort.TabIndex = 65;
+            // 
+            // label19
+            // 
+            this.label19.AutoSize = true;
+            this.label19.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label19.ForeColor = System.Drawing.Color.Red;
+            this.label19.Location = new System.Drawing.Point(477, 13);
+            this.label19.Name = "label19";
+            this.label19.Size = new System.Drawing.Size(90, 19);
+            this.label19.TabIndex = 66;
+            this.label19.Text = "3, CV:9290";
+            // 
+            // frmDriveBoard3
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(10F, 20F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(577, 191);
+            this.Controls.Add(this.label19);
+            this.Controls.Add(this.cmbComPort);
+            this.Controls.Add(this.btnSave);
+            this.Controls.Add(this.checkBox1);
+            this.Controls.Add(this.label18);
+            this.Controls.Add(this.radio_cv152100);
+            this.Controls.Add(this.radio_cv138191);
+            this.Controls.Add(this.label16);
+            this.Controls.Add(this.txt_DcsTime);
+            this.Controls.Add(this.but_DcsByTime);
+            this.Controls.Add(this.chk_UseElevator);
+            this.Controls.Add(this.combo_SlotType);
+            this.Controls.Add(this.label17);
+            this.Controls.Add(this.chk_GetTemperLoop);
+            this.Controls.Add(this.chk_saveContent);
+            this.Controls.Add(this.but_relay4);
+            this.Controls.Add(this.but_relay3);
+            this.Controls.Add(this.chk_LoopSend);
+            this.Controls.Add(this.but_getTemperature);
+            this.Controls.Add(this.but_clrhex);
+            this.Controls.Add(this.but_relay2);
+            this.Controls.Add(this.but_relay1);
+            this.Controls.Add(this.lab_data);
+            this.Controls.Add(this.check_useirchk);
+            this.Controls.Add(this.txt_hex);
+            this.Controls.Add(this.but_getIRcheck);
+            this.Controls.Add(this.txt_use_485);
+            this.Controls.Add(this.label15);
+            this.Controls.Add(this.label14);
+            this.Controls.Add(this.label13);
+            this.Controls.Add(this.label12);
+            this.Controls.Add(this.txt_max_release_time);
+            this.Controls.Add(this.label10);
+            this.Controls.Add(this.label11);
+            this.Controls.Add(this.button8);
+            this.Controls.Add(this.button7);
+            this.Controls.Add(this.txt_motor_round_time);
+            this.Controls.Add(this.txt_max_current);
+            this.Controls.Add(this.txt_min_current);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.label9);
+            this.Controls.Add(this.txt_col);
+            this.Controls.Add(this.txt_layer);
+            this.Controls.Add(this.txt_nid);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.but_clr);
+            this.Controls.Add(this.txt_ret);
+            this.Controls.Add(this.e_text);
+            this.Controls.Add(this.but_stop);
+            this.Controls.Add(this.button5);
+            this.Controls.Add(this.s_text);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.numericUpDown1);
+            this.Controls.Add(this.button3);
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.button4);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.button2);
+            this.Controls.Add(this.button1);
+            this.Controls.Add(this.label1);
+            this.Font = new System.Drawing.Font("SimSun", 15F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Margin = new System.Windows.Forms.Padding(5);
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmDriveBoard3";
+            this.Text = "驱动板测试程序 ";
+            this.Load += new System.EventHandler(this.Form1_Load);
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.s_text)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.e_text)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_nid)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_layer)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_col)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_motor_round_time)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_max_current)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_min_current)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_max_release_time)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txt_DcsTime)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+        public System.Windows.Forms.Label label1;
+        public System.Windows.Forms.Button button1;
+        public System.Windows.Forms.Button button2;
+        public System.Windows.Forms.Button button4;
+        public System.Windows.Forms.Label label2;
+        public string sqL;
+        public System.Windows.Forms.StatusStrip statusStrip1;
+        public System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
+        public System.Windows.Forms.Button button3;
+        public System.Windows.Forms.NumericUpDown numericUpDown1;
+        public System.Windows.Forms.NumericUpDown s_text;
+        public System.Windows.Forms.Label label3;
+        public System.Windows.Forms.Button button5;
+        public System.Windows.Forms.NumericUpDown e_text;
+        public System.Windows.Forms.TextBox txt_ret;
+        public System.Windows.Forms.Button but_stop;
+        public System.Windows.Forms.Button but_clr;
+        public System.Windows.Forms.Label label4;
+        public System.Windows.Forms.Label label5;
+        public System.Windows.Forms.Label label6;
+        public System.Windows.Forms.NumericUpDown txt_nid;
+        public System.Windows.Forms.NumericUpDown txt_layer;
+        public System.Windows.Forms.NumericUpDown txt_col;
+        public System.Windows.Forms.NumericUpDown txt_motor_round_time;
+        public System.Windows.Forms.NumericUpDown txt_max_current;
+        public System.Windows.Forms.NumericUpDown txt_min_current;
+        public System.Windows.Forms.Label label7;
+        public System.Windows.Forms.Label label8;
+        public System.Windows.Forms.Label label9;
+        public System.Windows.Forms.Button button7;
+        public System.Windows.Forms.Button button8;
+        public System.Windows.Forms.NumericUpDown txt_max_release_time;
+        public System.Windows.Forms.Label label10;
+        public System.Windows.Forms.Label label11;
+        public System.Windows.Forms.Label label12;
+        public System.Windows.Forms.Label label13;
+        public System.Windows.Forms.Label label14;
+        public System.Windows.Forms.Label label15;
+        public System.Windows.Forms.ComboBox txt_use_485;
+        public System.Windows.Forms.Button but_getIRcheck;
+        public System.Windows.Forms.TextBox txt_hex;
+        public System.Windows.Forms.CheckBox check_useirchk;
+        public System.Windows.Forms.Label lab_data;
+        public System.Windows.Forms.Button but_relay1;
+        public System.Windows.Forms.Button but_relay2;
+        public System.Windows.Forms.Button but_clrhex;
+        public System.Windows.Forms.Button but_getTemperature;
+        public System.Windows.Forms.CheckBox chk_LoopSend;
+        public System.Windows.Forms.Timer timer1;
+        public System.Windows.Forms.Button but_relay3;
+        public System.Windows.Forms.Button but_relay4;
+        public System.Windows.Forms.CheckBox chk_saveContent;
+        public System.Windows.Forms.CheckBox chk_GetTemperLoop;
+        public System.Windows.Forms.Timer tim_temperloop;
+        public System.Windows.Forms.ComboBox combo_SlotType;
+        public System.Windows.Forms.Label label17;
+        public System.Windows.Forms.CheckBox chk_UseElevator;
+        public System.Windows.Forms.Button but_DcsByTime;
+        public System.Windows.Forms.NumericUpDown txt_DcsTime;
+        public System.Windows.Forms.Label label16;
+        public System.Windows.Forms.RadioButton radio_cv138191;
+        public System.Windows.Forms.RadioButton radio_cv152100;
+        public System.Windows.Forms.Label label18;
+        public System.Windows.Forms.CheckBox checkBox1;
+        public System.Windows.Forms.Button btnSave;
+        public System.Windows.Forms.Form Form2;
+        private System.Windows.Forms.TextBox cmbComPort;
+        private System.Windows.Forms.Label label19;
+    }
+}
