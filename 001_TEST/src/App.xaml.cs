@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace TEST
+{
+    public partial class App : Application
+    {
+    }
+}
