@@ -264,10 +264,15 @@ namespace TEST.View
         {
             try
             {
-                string passwored = "<db-password>";
-                string sqlcmd = "Server=localhost;port=3306;Database=hksswvendor;Charset=utf8;SslMode=none;user=root;password=" + passwored;
                 var querycommand = "Update driveboard set ComPort = '" + this.textBox5.Text + "',Baud = '" + this.textBox2.Text + "',Address = '" + this.di_zi.Text + "',StartCargo = '" + this.textBox8.Text + "',EndCargo = '" + this.textBox10.Text + "'" + "Where DriveBoardID = 1";
-
+                using (var con = new SQLiteConnection(connBuilderData()))
+                {
+                    con.Open();
+                    using (var cmd = new SQLiteCommand(querycommand, con))
+                    {
+                        cmd.ExecuteNonQuery();
+                    }
+                }
             }
             catch (Exception ex)
             {

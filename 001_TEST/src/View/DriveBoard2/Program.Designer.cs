@@ -9,7 +9,7 @@ namespace TEST.View.DriveBoard2
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
-        static void Main2()
+        static void Main()
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

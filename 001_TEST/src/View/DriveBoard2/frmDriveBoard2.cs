@@ -269,7 +269,6 @@ namespace TEST.View.DriveBoard2
                     else
                     {
                         toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", current);
-                        break;
                     }
                 }
 
@@ -385,6 +384,30 @@ namespace TEST.View.DriveBoard2
         }
 
         /// <summary>
+        /// 儲存設定: stores the port box as driveboard.ComPort, which DriveBoard2 reads at load.
+        /// </summary>
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                using (SQLiteConnection conn = new SQLiteConnection(connBuilderData()))
+                {
+                    conn.Open();
+                    using (SQLiteCommand cmd = new SQLiteCommand("UPDATE driveboard SET ComPort = @ComPort", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@ComPort", cmbComPort.Text);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                toolStripStatusLabel1.Text = "儲存設定成功";
+            }
+            catch (Exception ex)
+            {
+                toolStripStatusLabel1.Text = ex.Message;
+            }
+        }
+
+        /// <summary>
         /// Opens the port, dispenses the selected slot, then closes the port, each as a direct
         /// handler call. The handlers report failure only through the status strip, so every step
         /// runs even if the previous one failed.
@@ -398,7 +421,7 @@ namespace TEST.View.DriveBoard2
             }
             catch (Exception ex)
             {
-                System.Windows.MessageBox.Show(ex.Message);
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
@@ -528,7 +551,6 @@ namespace TEST.View.DriveBoard2
                             else
                             {
                                 toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", current);
-                                break;
                             }
                         }
 
@@ -948,7 +970,6 @@ namespace TEST.View.DriveBoard2
                     else
                     {
                         toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", current);
-                        break;
                     }
                 }
                 button4.Enabled = true;
@@ -1840,6 +1861,7 @@ namespace TEST.View.DriveBoard2
             this.btnSave.TabIndex = 64;
             this.btnSave.Text = "儲存設定";
             this.btnSave.UseVisualStyleBackColor = true;
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // cmbComPort
             // 

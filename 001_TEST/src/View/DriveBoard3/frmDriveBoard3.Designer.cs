@@ -865,6 +865,7 @@ namespace TEST.View.DriveBoard3
             this.btnSave.TabIndex = 64;
             this.btnSave.Text = "儲存設定";
             this.btnSave.UseVisualStyleBackColor = true;
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // cmbComPort
             // 

@@ -178,7 +178,6 @@ namespace TEST.View.DriveBoard3
 							break;
 						}
 						toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", num3);
-						break;
 					}
 					
 					button4.Enabled = true;
@@ -225,7 +224,7 @@ namespace TEST.View.DriveBoard3
 			combo_SlotType.Items.AddRange(new string[] { "弹簧货道", "电磁锁", "履带" });
 			txt_ret.Text = "1、请选择正确的串口\r\n2、建议使用板载串口或者采用FT232方案的USB转串口\r\n3、一定不要使用PL2303方案的USB转串口";
 			combo_SlotType.SelectedIndex = 0;
-			this.DriveBoard3();
+			this.DriveBoard();
 		}
 
 		private void DriveBoard3()
@@ -365,7 +364,6 @@ namespace TEST.View.DriveBoard3
 									break;
 								}
 								toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", num3);
-								break;
 							}
 							
 							button4.Enabled = true;
@@ -793,7 +791,6 @@ namespace TEST.View.DriveBoard3
 							break;
 						}
 						toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", num3);
-						break;
 					}
 					button4.Enabled = true;
 					button2.Enabled = true;
@@ -854,7 +851,7 @@ namespace TEST.View.DriveBoard3
             }
 			catch (Exception ex)
 			{
-				System.Windows.MessageBox.Show(ex.Message);
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}	
 		}
 
@@ -913,6 +910,30 @@ namespace TEST.View.DriveBoard3
         }
 
         /// <summary>
+        /// 儲存設定: stores the port box as driveboard.ComPort, which DriveBoard reads at load.
+        /// </summary>
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                using (SQLiteConnection conn = new SQLiteConnection(connBuilderData()))
+                {
+                    conn.Open();
+                    using (SQLiteCommand cmd = new SQLiteCommand("UPDATE driveboard SET ComPort = @ComPort", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@ComPort", cmbComPort.Text);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                toolStripStatusLabel1.Text = "儲存設定成功";
+            }
+            catch (Exception ex)
+            {
+                toolStripStatusLabel1.Text = ex.Message;
+            }
+        }
+
+        /// <summary>
         /// lineNumber is filled by the compiler with the caller's line and appended directly after
         /// the text with no separator.
         /// </summary>
@@ -966,7 +987,7 @@ namespace TEST.View.DriveBoard3
             {
                 // A logging failure is shown in a WPF message box rather than thrown to the
                 // caller.
-                System.Windows.MessageBox.Show("Log" + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + ex.ToString() + " Exception Row ");
+                System.Windows.Forms.MessageBox.Show("Log" + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + ex.ToString() + " Exception Row ");
             }
         }
     }
