@@ -286,13 +286,14 @@ namespace TEST.DALv3
         }
 
         /// <summary>
-        /// Removes the character at index 9, then the one at index 6, and decrypts the rest. A
-        /// different user or assembly identity makes Unprotect throw CryptographicException.
+        /// Removes the character at index 6, then the one at index 9 (the digits ProtectA inserted),
+        /// and decrypts the rest. A different user or assembly identity makes Unprotect throw
+        /// CryptographicException.
         /// </summary>
         public static string UnprotectA(string str)
         {
-            str = str.Remove(9, 1);
             str = str.Remove(6, 1);
+            str = str.Remove(9, 1);
             byte[] stringData = Convert.FromBase64String(str);
             byte[] optionalEntropy = Encoding.ASCII.GetBytes(Assembly.GetExecutingAssembly().FullName);
             string decstr = Encoding.ASCII.GetString(ProtectedData.Unprotect(stringData, optionalEntropy, DataProtectionScope.CurrentUser));
@@ -319,13 +320,13 @@ namespace TEST.DALv3
         }
 
         /// <summary>
-        /// Removes the character at index 8, then the one at index 5, and decrypts with the same
+        /// Removes the character at index 5, then the one at index 8, and decrypts with the same
         /// entropy and scope as ProtectB.
         /// </summary>
         public static string UnprotectB(string str)
         {
-            str = str.Remove(8, 1);
             str = str.Remove(5, 1);
+            str = str.Remove(8, 1);
             byte[] stringData = Convert.FromBase64String(str);
             byte[] optionalEntropy = Encoding.ASCII.GetBytes(Assembly.GetExecutingAssembly().FullName);
             string decstr = Encoding.ASCII.GetString(ProtectedData.Unprotect(stringData, optionalEntropy, DataProtectionScope.CurrentUser));

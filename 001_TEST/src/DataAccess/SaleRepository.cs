@@ -12,7 +12,7 @@ namespace TEST.DataAccess
         /// </summary>
         public void ExecuteWrite(string query, Dictionary<string, object> args)
         {
-            using (var dbConnection = new SQLiteConnection("Data Source=/.hksswvendor.db;"))
+            using (var dbConnection = new SQLiteConnection("Data Source=./hksswvendor.db;"))
             {
                 dbConnection.Open();
                 using (var command = new SQLiteCommand(query, dbConnection))

@@ -92,10 +92,8 @@ namespace TEST.View
             // so leading zeros count.
             if (this.txtPW1.Text == dal.readDBv3_pw2_product2(this.txtCode.Text, "p02"))
             {
-                // deliveryV3 records the delivery and starts the delivery program itself, before
-                // OpenDelivery runs here.
+                // deliveryV3 records the delivery and starts the delivery program itself.
                 deliveryV3();
-                OpenDelivery();
                 // "p03" is emptied for this code only after the delivery is recorded. The window
                 // closes only on a match.
                 dal.updateDBv3_product("p03","", this.txtCode.Text);

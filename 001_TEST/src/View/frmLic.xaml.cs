@@ -266,8 +266,8 @@ namespace TEST.View
         {
             try
             {
-                str = str.Remove(9, 1);
                 str = str.Remove(6, 1);
+                str = str.Remove(9, 1);
                 byte[] plaintext = Convert.FromBase64String(str);
                 byte[] entropy = System.Text.Encoding.ASCII.GetBytes(Assembly.GetExecutingAssembly().FullName);
                 string _str = System.Text.Encoding.ASCII.GetString(System.Security.Cryptography.ProtectedData.Unprotect(plaintext, entropy, System.Security.Cryptography.DataProtectionScope.CurrentUser));
@@ -297,8 +297,8 @@ namespace TEST.View
         {
             try
             {
-                str = str.Remove(8, 1);
                 str = str.Remove(5, 1);
+                str = str.Remove(8, 1);
                 byte[] plaintext = Convert.FromBase64String(str);
                 byte[] entropy = System.Text.Encoding.ASCII.GetBytes(Assembly.GetExecutingAssembly().FullName);
                 string _str = System.Text.Encoding.ASCII.GetString(System.Security.Cryptography.ProtectedData.Unprotect(plaintext, entropy, System.Security.Cryptography.DataProtectionScope.CurrentUser));

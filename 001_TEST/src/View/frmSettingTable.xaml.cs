@@ -998,9 +998,9 @@ namespace TEST.View
         /// </summary>
         public static string UnprotectA(string str)
         {
-            // Index 9 goes first, so the later removal at 6 is not shifted by it.
-            str = str.Remove(9, 1);
+            // Index 6 goes first; the digit inserted at 9 then sits at 10 and moves back to 9.
             str = str.Remove(6, 1);
+            str = str.Remove(9, 1);
             Byte[] encryptedBytes = Convert.FromBase64String(str);
             Byte[] clearBytes = Encoding.ASCII.GetBytes(Assembly.GetExecutingAssembly().FullName);
             // Decodes as ASCII to match the encoding ProtectA used.

@@ -250,8 +250,8 @@ namespace TEST.View
 
         public static string UnprotectB(string str)
         {
-            str = str.Remove(8, 1);
             str = str.Remove(5, 1);
+            str = str.Remove(8, 1);
             byte[] dataBytes = Convert.FromBase64String(str);
             byte[] entropy = Encoding.ASCII.GetBytes(System.Reflection.Assembly.GetExecutingAssembly().FullName);
             string output =

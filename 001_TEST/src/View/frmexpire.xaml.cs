@@ -95,8 +95,8 @@ namespace TEST.View
         public static string UnprotectA(string str)
         {
             // Remove junks
-            str = str.Remove(9, 1);
             str = str.Remove(6, 1);
+            str = str.Remove(9, 1);
             byte[] keyArray = Convert.FromBase64String(str);
             byte[] pkeyArray = UTF8Encoding.ASCII.GetBytes(System.Reflection.Assembly.GetExecutingAssembly().FullName);
             string fstr = UTF8Encoding.ASCII.GetString(ProtectedData.Unprotect(keyArray, pkeyArray, DataProtectionScope.CurrentUser));

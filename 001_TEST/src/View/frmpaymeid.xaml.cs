@@ -47,8 +47,8 @@ namespace TEST.View
             string pfullName;
             pfullName = System.Reflection.Assembly.GetExecutingAssembly().FullName;
             // Remove junks
-            str = str.Remove(9, 1);
             str = str.Remove(6, 1);
+            str = str.Remove(9, 1);
             byte[] keyArray = Convert.FromBase64String(str);
             byte[] pkeyArray = UTF8Encoding.ASCII.GetBytes(pfullName);
             string fstr = UTF8Encoding.ASCII.GetString(ProtectedData.Unprotect(keyArray, pkeyArray, DataProtectionScope.CurrentUser));

@@ -725,10 +725,10 @@ namespace TEST.View
         //我是測試隱藏加密的避免被看到
         public static string UnprotectA(string str)
         {
-            // Index 9 is removed first so that index 6 still refers to its original position.
-            // Example: "ABCDEFGHIJK" becomes "ABCDEFGHIK", then "ABCDEFHIK".
-            str = str.Remove(9, 1);
+            // ProtectA's digits sit at 6 and 10: removing 6 first moves the other one to 9.
+            // Example: "ABCDEF3GHI5JK" becomes "ABCDEFGHI5JK", then "ABCDEFGHIJK".
             str = str.Remove(6, 1);
+            str = str.Remove(9, 1);
 
             byte[] re;
             byte[] salt;

@@ -1,0 +1,27 @@
+using System;
+using TEST.DataAccess;
+using TEST.Model;
+using Xunit;
+using DAL = TEST.DALv3.MainWindows;
+
+namespace TEST.Tests
+{
+    public class SecurityAndSaleTests
+    {
+        [Fact]
+        public void ProtectedValuesReadBackThroughBothPairs()
+        {
+            Assert.Equal("2027-01-01", DAL.UnprotectA(DAL.ProtectA("2027-01-01")));
+            Assert.Equal("Cola 330ml", DAL.UnprotectB(DAL.ProtectB("Cola 330ml")));
+        }
+
+        [Fact]
+        public void AddSaleStoresARowInTheWorkingFoldersDatabase()
+        {
+            TestDatabase.Create();
+            new SaleRepository().AddSale(new Sale { invoiceNo = "I-T1", invoiceDate = new DateTime(2026, 12, 13), productName = "Cola", productNo = "P01" });
+
+            Assert.Equal("Cola", TestDatabase.Scalar("SELECT ProductName FROM sale WHERE InvoiceNo = @p0", "I-T1"));
+        }
+    }
+}
