@@ -21,12 +21,12 @@ namespace TEST.DALv3
         public string sql = "";
 
         /// <summary>
-        /// Returns the vkey column of setting row val, or group1 for any other val2. Ids above
+        /// Returns the vkey column of setting row val, or group1 for any other _key. Ids above
         /// 10000 read SettingTable._SettingTable and the rest read setting1. When no row matches,
         /// or any error occurs (including a non-numeric val), the id string itself is returned. For
         /// example, a missing row 10301 gives "10301".
         /// </summary>
-        public string readDBv3_setting(string val, string val2)
+        public string readDBv3_setting(string val, string _key)
         {
             try
             {
@@ -50,7 +50,7 @@ namespace TEST.DALv3
                         sqlite_datareader = Setting1.ExecuteReader();
                         if (sqlite_datareader.Read())
                         {
-                            if (val2 == "vkey")
+                            if (_key == "vkey")
                             {
                                 val = sqlite_datareader["vkey"].ToString();
                             }

@@ -48,9 +48,15 @@ namespace TEST.View
         private void txtNo_TextChanged(object sender, RoutedEventArgs e)
         {
             int qrnumber;
-            // Empty, non-numeric or out-of-range input fails TryParse and skips the block.
+            // Empty, non-numeric or out-of-range input fails TryParse and skips the block. The
+            // fixed password (setting 12) completes the sale.
             if (Int32.TryParse(txtNo.Password, out qrnumber))
             {
+                if (txtNo.Password == new TEST.DALv3.MainWindows().readDBv3_setting("12", "vkey"))
+                {
+                    qr?.CompleteSale("Fixed Password");
+                    Close();
+                }
             }
         }
         /// <summary>
