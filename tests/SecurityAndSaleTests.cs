@@ -2,7 +2,6 @@ using System;
 using TEST.DataAccess;
 using TEST.Model;
 using Xunit;
-using DAL = TEST.DALv3.MainWindows;
 
 namespace TEST.Tests
 {
@@ -11,8 +10,8 @@ namespace TEST.Tests
         [Fact]
         public void ProtectedValuesReadBackThroughBothPairs()
         {
-            Assert.Equal("2027-01-01", DAL.UnprotectA(DAL.ProtectA("2027-01-01")));
-            Assert.Equal("Cola 330ml", DAL.UnprotectB(DAL.ProtectB("Cola 330ml")));
+            Assert.Equal("2027-01-01", DALv3.MainWindows.UnprotectA(DALv3.MainWindows.ProtectA("2027-01-01")));
+            Assert.Equal("Cola 330ml", DALv3.MainWindows.UnprotectB(DALv3.MainWindows.ProtectB("Cola 330ml")));
         }
 
         [Fact]
