@@ -1,4 +1,5 @@
 using System;
+using System.Data.SQLite;
 using System.Runtime.Remoting.Messaging;
 using System.Windows;
 using System.Windows.Controls;
@@ -79,9 +80,6 @@ namespace TEST.View
         {
             try
             {
-                string pass = "YOUR_DB_PASSWORD";
-                string str = "Server=localhost;port=3306;Database=hksswvendor;Charset=utf8;user=root;SslMode=none;password=" + pass;
-
                 // Any other value shows the 2003 message and leaves sqL unchanged.
                 if (val == "checkEmail1")
                 {
@@ -96,8 +94,21 @@ namespace TEST.View
                 else
                 {
                     MessageBox.Show("2003 readDB unknow");
+                    return val;
                 }
 
+                // The check returns the stored address; the save writes the typed one.
+                using (var conn = new SQLiteConnection(new DALv3.MainWindows().connBuilderData()))
+                {
+                    conn.Open();
+                    using (var cmd = new SQLiteCommand(sqL, conn))
+                    {
+                        if (val == "checkEmail1")
+                            val = Convert.ToString(cmd.ExecuteScalar());
+                        else
+                            cmd.ExecuteNonQuery();
+                    }
+                }
 
 
             }

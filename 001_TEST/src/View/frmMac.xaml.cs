@@ -43,10 +43,19 @@ namespace TEST.View
 
         
 
+        /// <summary>
+        /// Shows the stored key (setting 7), unprotected, in the key box.
+        /// </summary>
         public void checkSetting()
         {
-          
-
+            try
+            {
+                txtKey.Password = DALv3.MainWindows.UnprotectA(new DALv3.MainWindows().readDBv3_setting("7", "vkey"));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
+            }
         }
 
         private void btnSave_Click(object sender, RoutedEventArgs e)

@@ -38,6 +38,10 @@ namespace TEST.View
         private TimeSpan _time;
         public string sqL;
         DALv3.MainWindows dal;
+        /// <summary>
+        /// IDs that hold a single key in box 1, like 550, 576 and 577.
+        /// </summary>
+        static readonly string[] singleKeyIDs = { "388", "501", "253", "562", "569", "87", "90", "93", "97", "100", "103", "107", "110", "113" };
 
         public frmSettingTable()
         {
@@ -152,7 +156,7 @@ namespace TEST.View
                 // nothing. An ID that matches no branch leaves every box blank after the clearing
                 // above, and btnSave_Click then writes nothing for it. The ID sets of the branches
                 // do not overlap, so at most one branch fills the boxes. The fixed IDs (1, 9, 12,
-                // 15, 22 to 52, 500, 584, 587, 550, 576, 577) are not in CBfrmMyID1 and are
+                // 15, 22 to 52, 500, 584, 587, 550, 576, 577, singleKeyIDs) are not in CBfrmMyID1 and are
                 // reached only by typing the ID and pressing Read.
                 if (txtID.Text == "1")
                 {
@@ -552,6 +556,12 @@ namespace TEST.View
 
                     txtValue1.Text = dal.readDBv3_setting("577", "vkey");
                 }
+                // The single-key IDs that the control panel and the previews open.
+                if (Array.IndexOf(singleKeyIDs, txtID.Text) >= 0)
+                {
+                    txtName1.Text = dal.readDBv3_setting(txtID.Text, "group1");
+                    txtValue1.Text = dal.readDBv3_setting(txtID.Text, "vkey");
+                }
             }
             catch (Exception ex)
             {
@@ -880,6 +890,10 @@ namespace TEST.View
                 if (txtID.Text == "577")
                 {
                     dal.updateDBv3_setting("577", txtValue1.Text);
+                }
+                if (Array.IndexOf(singleKeyIDs, txtID.Text) >= 0)
+                {
+                    dal.updateDBv3_setting(txtID.Text, txtValue1.Text);
                 }
             }
             catch (Exception ex)

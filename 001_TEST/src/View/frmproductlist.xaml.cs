@@ -38,7 +38,13 @@ namespace TEST.View
         {
             try
             {
-
+                using (var cnn = new SQLiteConnection(new DALv3.MainWindows().connBuilderData()))
+                {
+                    sqL = "SELECT * FROM product";
+                    var table = new System.Data.DataTable();
+                    new SQLiteDataAdapter(sqL, cnn).Fill(table);
+                    dataGridCustomers.ItemsSource = table.DefaultView;
+                }
             }
             catch (Exception ex)
             {

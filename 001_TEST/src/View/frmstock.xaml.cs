@@ -1,3 +1,4 @@
+using System.Data.SQLite;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -147,12 +148,42 @@ namespace TEST.View
             }
         }
 
+        /// <summary>
+        /// Shows the name and current quantity of the product whose barcode is in txtCode.
+        /// </summary>
         public void selectBarcode()
         {
-          
+            using (var cnn = new SQLiteConnection(new DALv3.MainWindows().connBuilderData()))
+            {
+                cnn.Open();
+                sqL = "SELECT ProductName, Quantity FROM product WHERE Barcode = @Barcode ;";
+                using (SQLiteCommand cmd = new SQLiteCommand(sqL, cnn))
+                {
+                    cmd.Parameters.AddWithValue("@Barcode", txtCode.Text);
+                    using (SQLiteDataReader reader = cmd.ExecuteReader())
+                    {
+                        if (reader.Read())
+                        {
+                            lblProductName.Content = reader["ProductName"].ToString();
+                            lblBefore.Content = reader["Quantity"].ToString();
+                        }
+                    }
+                }
+            }
         }
         public void updateQty()
         {
+            using (var cnn = new SQLiteConnection(new DALv3.MainWindows().connBuilderData()))
+            {
+                cnn.Open();
+                sqL = "UPDATE product SET Quantity = @Quantity WHERE Barcode = @Barcode ;";
+                using (SQLiteCommand cmd = new SQLiteCommand(sqL, cnn))
+                {
+                    cmd.Parameters.AddWithValue("@Quantity", txtAfter.Text);
+                    cmd.Parameters.AddWithValue("@Barcode", txtCode.Text);
+                    cmd.ExecuteNonQuery();
+                }
+            }
             MessageBox.Show("Updated");
 
         }
