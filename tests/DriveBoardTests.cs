@@ -13,6 +13,8 @@ namespace TEST.Tests
     {
         static T Shown<T>(T form) where T : Form
         {
+            // A test that failed half way may have left the simulated port open.
+            TEST.View.Api.EF_CloseDev();
             TestDatabase.Create();
             form.Show();
             return form;
