@@ -27,10 +27,10 @@ namespace TEST.Tests
         public void ReadPickupPasswordGivesTheStoredP02OrTheBarcode()
         {
             TestDatabase.Create();
-            TestDatabase.Scalar("UPDATE product SET p02 = @p0 WHERE Barcode = @p1", "0427", "P05");
+            TestDatabase.Scalar("UPDATE product SET p02 = @p0 WHERE Barcode = @p1", "0427", "1005");
             var dal = new DALv3.MainWindows();
 
-            Assert.Equal("0427", dal.readDBv3_pw2_product2("P05", "p02"));
+            Assert.Equal("0427", dal.readDBv3_pw2_product2("1005", "p02"));
             Assert.Equal("NOSUCH", dal.readDBv3_pw2_product2("NOSUCH", "p02"));
         }
     }
