@@ -1,14 +1,14 @@
 -- Schema and starting rows of hksswvendor.db. Rebuild: sqlite3 hksswvendor.db < hksswvendor.sql
-CREATE TABLE setting1 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting2 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting3 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting4 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting5 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting6 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting7 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting8 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting9 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
-CREATE TABLE setting10 (id INTEGER PRIMARY KEY, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting1 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting2 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting3 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting4 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting5 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting6 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting7 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting8 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting9 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
+CREATE TABLE setting10 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
 CREATE TABLE product (ProductCode TEXT, ProductName TEXT, Barcode TEXT, DrainNo INTEGER, UnitPrice TEXT, CostHK TEXT, ToMail TEXT, StocksOnHand TEXT, Quantity TEXT, p01 TEXT, p02 TEXT, p03 TEXT, OrderDate TEXT, Delivery TEXT);
 CREATE TABLE sale (InvoiceNo TEXT, InvoiceDate TEXT, ProductNo TEXT, Price TEXT, ProductName TEXT, ProductModel TEXT, PaymentMethod TEXT, ProductQty TEXT, PCName TEXT, companyName TEXT, location TEXT, myIP TEXT);
 CREATE TABLE driveboard (DriveBoardID INTEGER PRIMARY KEY, ComPort TEXT, Baud INTEGER, Address INTEGER, StartCargo INTEGER, EndCargo INTEGER);
