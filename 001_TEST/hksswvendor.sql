@@ -11,6 +11,7 @@ CREATE TABLE setting9 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
 CREATE TABLE setting10 (id INTEGER, name TEXT, group1 TEXT, vkey TEXT);
 CREATE TABLE product (ProductCode TEXT, ProductName TEXT, Barcode TEXT, DrainNo INTEGER, UnitPrice TEXT, CostHK TEXT, ToMail TEXT, StocksOnHand TEXT, Quantity TEXT, p01 TEXT, p02 TEXT, p03 TEXT, OrderDate TEXT, Delivery TEXT);
 CREATE TABLE sale (InvoiceNo TEXT, InvoiceDate TEXT, ProductNo TEXT, Price TEXT, ProductName TEXT, ProductModel TEXT, PaymentMethod TEXT, ProductQty TEXT, PCName TEXT, companyName TEXT, location TEXT, myIP TEXT);
+CREATE TABLE TransactionDetails (ProductNo TEXT, ProductModel TEXT, ProductName TEXT, Barcode TEXT, Price TEXT);
 CREATE TABLE driveboard (DriveBoardID INTEGER PRIMARY KEY, ComPort TEXT, Baud INTEGER, Address INTEGER, StartCargo INTEGER, EndCargo INTEGER);
 
 -- Fixed setting ids that the editor and the windows read or write.

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TEST.View.DriveBoard2;
 using TEST.View.DriveBoard3;
@@ -87,6 +88,31 @@ namespace TEST.Tests
                 form.but_DcsByTime.PerformClick();
                 Assert.Equal("出货成功", form.toolStripStatusLabel1.Text);
                 Assert.Contains("货道编号:04,货道故障:0\r\n", form.txt_ret.Text);
+                form.button2.PerformClick();
+            }
+        }
+
+        [Fact]
+        public void RangeTestStopsOnRequestAndRepeatsWhileTheLoopBoxIsTicked()
+        {
+            using (var form = Shown(new frmDriveBoard3()))
+            using (var stop = new Timer { Interval = 100 })
+            {
+                form.button1.PerformClick();
+                form.s_text.Value = 0;
+                form.e_text.Value = 3;
+                stop.Tick += delegate { stop.Stop(); form.but_stop.PerformClick(); };
+                stop.Start();
+                form.button5.PerformClick();
+                Assert.Contains("货道编号:00,", form.txt_ret.Text);
+                Assert.DoesNotContain("货道编号:01,", form.txt_ret.Text);
+
+                form.e_text.Value = 1;
+                form.checkBox1.Checked = true;
+                form.button5.PerformClick();
+                form.checkBox1.Checked = false;
+                Application.DoEvents();
+                Assert.Equal(3, Regex.Matches(form.txt_ret.Text, "货道编号:00,").Count);
                 form.button2.PerformClick();
             }
         }

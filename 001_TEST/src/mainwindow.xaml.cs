@@ -268,9 +268,9 @@ namespace TEST
         private void mainImageRestart_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
-            // The relative path is resolved against the current working directory, which may not
-            // be the folder that holds the executable.
-            startInfo.FileName = @".\Telvanex.exe";
+            // The program is started from the folder that holds this executable, whatever the
+            // working directory.
+            startInfo.FileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Telvanex.exe");
             // If the start throws, for example when the file is missing, Shutdown is never reached
             // and this instance keeps running.
             System.Diagnostics.Process.Start(startInfo);
@@ -298,7 +298,7 @@ namespace TEST
                 if (intCode < 9)
                 {
                     System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
-                    startInfo.FileName = @".\Telvanex.exe";
+                    startInfo.FileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Telvanex.exe");
                     System.Diagnostics.Process.Start(startInfo);
 
                     Application.Current.Shutdown();

@@ -224,13 +224,14 @@ namespace TEST.Controller
             }
         }
         /// <summary>
-        /// Clears the transaction. It sets sqL to the TRUNCATE statement, calls ConnDB, then blanks
-        /// the five product text boxes on view.
+        /// Clears the transaction. It sets sqL to the statement that empties TransactionDetails
+        /// (SQLite's form of TRUNCATE), runs it through ConnDB, then blanks the five product text
+        /// boxes on view.
         /// </summary>
         public void DeleteTrans()
         {
-                sqL = "TRUNCATE TABLE TransactionDetails";
-                dal.ConnDB();
+                sqL = "DELETE FROM TransactionDetails";
+                dal.ConnDB(sqL);
 
             view.txtNo.Text = "";
             view.txtModel.Text = "";

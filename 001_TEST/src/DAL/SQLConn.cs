@@ -8,13 +8,15 @@ namespace TEST.DAL
     public class SQLConn
     {
         /// <summary>
-        /// Opens the program's database, the same file as DALv3 connBuilderData.
+        /// Opens the program's database, the same file as DALv3 connBuilderData, and runs sqL on it.
         /// </summary>
-        public void ConnDB()
+        public void ConnDB(string sqL)
         {
             using (var conn = new SQLiteConnection(new TEST.DALv3.MainWindows().connBuilderData()))
             {
                 conn.Open();
+                using (var command = new SQLiteCommand(sqL, conn))
+                    command.ExecuteNonQuery();
             }
         }
     }

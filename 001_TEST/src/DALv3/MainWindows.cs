@@ -88,22 +88,25 @@ namespace TEST.DALv3
 
                 // CreateConnection opens the file through a relative path, so it resolves against
                 // the working directory. connBuilderData uses the executable's folder instead.
-                var sqlite_conn = CreateConnection();
-
-                SQLiteDataReader sqlite_datareader;
-                SQLiteCommand sqlite_cmd;
-                sqlite_cmd = sqlite_conn.CreateCommand();
-
-                sqlite_cmd.CommandText = "SELECT * FROM product WHERE barcode = @barcode";
-                sqlite_cmd.Parameters.AddWithValue("@barcode", val2);
-
-                sqlite_datareader = sqlite_cmd.ExecuteReader();
-                if (sqlite_datareader.Read())
+                using (var sqlite_conn = CreateConnection())
                 {
-                    if (val1 == "p03")
-                        val1 = sqlite_datareader["p03"].ToString();
-                    if (val1 == "Quantity")
-                        val1 = sqlite_datareader["Quantity"].ToString();
+                    SQLiteDataReader sqlite_datareader;
+                    SQLiteCommand sqlite_cmd;
+                    sqlite_cmd = sqlite_conn.CreateCommand();
+
+                    sqlite_cmd.CommandText = "SELECT * FROM product WHERE barcode = @barcode";
+                    sqlite_cmd.Parameters.AddWithValue("@barcode", val2);
+
+                    sqlite_datareader = sqlite_cmd.ExecuteReader();
+                    if (sqlite_datareader.Read())
+                    {
+                        if (val1 == "p03")
+                            val1 = sqlite_datareader["p03"].ToString();
+                        if (val1 == "Quantity")
+                            val1 = sqlite_datareader["Quantity"].ToString();
+                    }
+                    sqlite_datareader.Close();
+                    sqlite_cmd.Dispose();
                 }
             }
             catch (Exception err)

@@ -26,7 +26,7 @@ namespace TEST.View
         public frmEmail()
         {
             InitializeComponent();
-            MainWindow window = new MainWindow();
+            MainWindow window = System.Windows.Application.Current.MainWindow as MainWindow;
 
             this.txtEmail1.Focus();
             // Countdown function

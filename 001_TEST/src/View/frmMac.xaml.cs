@@ -23,7 +23,7 @@ namespace TEST.View
         public frmMac()
         {
             InitializeComponent();
-            MainWindow window = new MainWindow();
+            MainWindow window = System.Windows.Application.Current.MainWindow as MainWindow;
 
             this.txtMchID.Focus();
             // Countdown function

@@ -31,6 +31,8 @@ namespace TEST.View
         {
             InitializeComponent();
             startReboot();
+            // A dispatcher timer outlives its window, so closing by any means stops the reboot.
+            Closed += delegate { _timerReboot.Stop(); };
 
             // Focus must be on txtSS so its PreviewKeyUp handler sees the first key press.
             txtSS.Focus();
@@ -42,8 +44,7 @@ namespace TEST.View
 
         private void txtSS_PreviewKeyUp(object sender, KeyEventArgs e)
         {
-            // Stop the timer first, because closing the window does not stop a dispatcher timer
-            // and the reboot would still fire.
+            // Stop the timer first, so the reboot cannot fire while the window closes.
             _timerReboot.Stop();
 
             Close();

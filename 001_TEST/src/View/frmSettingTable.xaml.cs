@@ -404,6 +404,7 @@ namespace TEST.View
                         txtName5.Text = dal.readDBv3_setting((i + 5).ToString(), "group1");
                         txtName21.Text = dal.readDBv3_setting((i + 51).ToString(), "group1");
                         txtName22.Text = dal.readDBv3_setting((i + 52).ToString(), "group1");
+                        txtName23.Text = dal.readDBv3_setting((i + 53).ToString(), "group1");
                         txtName24.Text = dal.readDBv3_setting((i + 54).ToString(), "group1");
                         txtName25.Text = dal.readDBv3_setting((i + 55).ToString(), "group1");
                         txtName26.Text = dal.readDBv3_setting((i + 56).ToString(), "group1");
@@ -428,6 +429,7 @@ namespace TEST.View
                         txtValue5.Text = dal.readDBv3_setting((i + 5).ToString(), "vkey");
                         txtValue21.Text = dal.readDBv3_setting((i + 51).ToString(), "vkey");
                         txtValue22.Text = dal.readDBv3_setting((i + 52).ToString(), "vkey");
+                        txtValue23.Text = dal.readDBv3_setting((i + 53).ToString(), "vkey");
                         txtValue24.Text = dal.readDBv3_setting((i + 54).ToString(), "vkey");
                         txtValue25.Text = dal.readDBv3_setting((i + 55).ToString(), "vkey");
                         txtValue26.Text = dal.readDBv3_setting((i + 56).ToString(), "vkey");
@@ -610,18 +612,18 @@ namespace TEST.View
                 if (txtID.Text == "1")
                 {
                     // Key 20 is saved as typed. Keys 1 and 8 are passed through ProtectA from
-                    // whatever text the boxes hold, so the full values need to be typed before
-                    // each save of this ID.
+                    // the text the boxes hold; a box still showing the "***" placeholder keeps
+                    // the stored value.
                     dal.updateDBv3_setting("20", txtValue1.Text);
-                    dal.updateDBv3_setting("1", ProtectA(txtValue2.Text));
-                    dal.updateDBv3_setting("8", ProtectA(txtValue3.Text));
+                    if (txtValue2.Text != "***") dal.updateDBv3_setting("1", ProtectA(txtValue2.Text));
+                    if (txtValue3.Text != "***") dal.updateDBv3_setting("8", ProtectA(txtValue3.Text));
                 }
                 if (txtID.Text == "9")
                 {
                     dal.updateDBv3_setting("21", txtValue1.Text);
-                    dal.updateDBv3_setting("9", ProtectA(txtValue2.Text));
-                    dal.updateDBv3_setting("10", ProtectA(txtValue3.Text));
-                    dal.updateDBv3_setting("11", ProtectA(txtValue4.Text));
+                    if (txtValue2.Text != "***") dal.updateDBv3_setting("9", ProtectA(txtValue2.Text));
+                    if (txtValue3.Text != "***") dal.updateDBv3_setting("10", ProtectA(txtValue3.Text));
+                    if (txtValue4.Text != "***") dal.updateDBv3_setting("11", ProtectA(txtValue4.Text));
                 }
                 if (txtID.Text == "12")
                 {
@@ -633,11 +635,11 @@ namespace TEST.View
                     dal.updateDBv3_setting("19", txtValue1.Text);
                     // As for ID 1: key 19 is stored as typed, and keys 15 to 18 and 127 are
                     // protected from the box text.
-                    dal.updateDBv3_setting("15", ProtectA(txtValue2.Text));
-                    dal.updateDBv3_setting("16", ProtectA(txtValue3.Text));
-                    dal.updateDBv3_setting("17", ProtectA(txtValue4.Text));
-                    dal.updateDBv3_setting("18", ProtectA(txtValue5.Text));
-                    dal.updateDBv3_setting("127", ProtectA(txtValue6.Text));
+                    if (txtValue2.Text != "***") dal.updateDBv3_setting("15", ProtectA(txtValue2.Text));
+                    if (txtValue3.Text != "***") dal.updateDBv3_setting("16", ProtectA(txtValue3.Text));
+                    if (txtValue4.Text != "***") dal.updateDBv3_setting("17", ProtectA(txtValue4.Text));
+                    if (txtValue5.Text != "***") dal.updateDBv3_setting("18", ProtectA(txtValue5.Text));
+                    if (txtValue6.Text != "***") dal.updateDBv3_setting("127", ProtectA(txtValue6.Text));
                 }
                 if (txtID.Text == "22")
                 {
@@ -741,8 +743,8 @@ namespace TEST.View
                 {
                     dal.updateDBv3_setting("587", txtValue1.Text);
                     // Keys 588 and 589 are protected from the box text, as for ID 1.
-                    dal.updateDBv3_setting("588", ProtectA(txtValue2.Text));
-                    dal.updateDBv3_setting("589", ProtectA(txtValue3.Text));
+                    if (txtValue2.Text != "***") dal.updateDBv3_setting("588", ProtectA(txtValue2.Text));
+                    if (txtValue3.Text != "***") dal.updateDBv3_setting("589", ProtectA(txtValue3.Text));
                 }
 
                 // Uses the same offsets as checkSetting. Here the labels are written back as well,
@@ -858,7 +860,8 @@ namespace TEST.View
                         dal.updateDBv3_setting((i + 3).ToString(), txtValue3.Text);
                         dal.updateDBv3_setting((i + 4).ToString(), txtValue4.Text);
                         dal.updateDBv3_setting((i + 5).ToString(), txtValue5.Text);
-                        dal.updateDBv3_setting((i + 6).ToString(), txtValue6.Text);
+                        if (i != 40100)
+                            dal.updateDBv3_setting((i + 6).ToString(), txtValue6.Text);
                         dal.updateDBv3_setting((i + 7).ToString(), txtValue7.Text);
                         dal.updateDBv3_setting((i + 8).ToString(), txtValue8.Text);
                         dal.updateDBv3_setting((i + 9).ToString(), txtValue9.Text);
@@ -870,7 +873,8 @@ namespace TEST.View
                         dal.updateDBv3_setting_group1((i + 3).ToString(), txtName3.Text);
                         dal.updateDBv3_setting_group1((i + 4).ToString(), txtName4.Text);
                         dal.updateDBv3_setting_group1((i + 5).ToString(), txtName5.Text);
-                        dal.updateDBv3_setting_group1((i + 6).ToString(), txtName6.Text);
+                        if (i != 40100)
+                            dal.updateDBv3_setting_group1((i + 6).ToString(), txtName6.Text);
                         dal.updateDBv3_setting_group1((i + 7).ToString(), txtName7.Text);
                         dal.updateDBv3_setting_group1((i + 8).ToString(), txtName8.Text);
                         dal.updateDBv3_setting_group1((i + 9).ToString(), txtName9.Text);

@@ -19,7 +19,7 @@ namespace TEST.View
         public frmBankAccount()
         {
             InitializeComponent();
-            MainWindow Window = new MainWindow();
+            MainWindow Window = System.Windows.Application.Current.MainWindow as MainWindow;
 
             txtMchID.Focus();
             // The window closes itself after a countdown of about 300 seconds. Each 1-second tick
@@ -34,6 +34,7 @@ namespace TEST.View
                 _time = _time.Add(TimeSpan.FromSeconds(-1));
             }, System.Windows.Application.Current.Dispatcher);
             _timer.Start();
+            Closed += delegate { _timer.Stop(); };
             checkSetting();
         }
         public void  checkSetting()

@@ -184,7 +184,7 @@ namespace TEST.View
             try
             {
                 // The baud and range boxes are parsed inside the try. An exception anywhere in the
-                // block skips com_close and the 5-second wait.
+                // block skips the 5-second wait, and the catch closes the port.
                 if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
                 {
                     // The range is inclusive, and both bounds are parsed again on every pass. If
@@ -218,46 +218,58 @@ namespace TEST.View
             }
             catch (Exception )
             {
-
+                t_com.com_close();
             }
         }
 
         private void button4_Click(object sender, EventArgs e)
         {
-            if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
+            try
             {
-                for (int i = Convert.ToInt32(textBox8.Text); i <= Convert.ToInt32(textBox10.Text); i++)
+                if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
                 {
-                    string m2 = "";
-                    m2 += Convert.ToChar(i / 10 + 65).ToString();
-                    m2 += (i % 10).ToString("0#");
-                    Console.WriteLine(m2 + "检测货道");
-                    // Waits only 100 ms between slots in the check pass.
-                    t_com.m_huo_dao(Convert.ToByte(di_zi.Text), (byte)i, 40);
-                    System.Threading.Thread.Sleep(100);
+                    for (int i = Convert.ToInt32(textBox8.Text); i <= Convert.ToInt32(textBox10.Text); i++)
+                    {
+                        string m2 = "";
+                        m2 += Convert.ToChar(i / 10 + 65).ToString();
+                        m2 += (i % 10).ToString("0#");
+                        Console.WriteLine(m2 + "检测货道");
+                        // Waits only 100 ms between slots in the check pass.
+                        t_com.m_huo_dao(Convert.ToByte(di_zi.Text), (byte)i, 40);
+                        System.Threading.Thread.Sleep(100);
+                    }
+                }
+                else
+                {
+                    Console.WriteLine("串口打开失败");
                 }
             }
-            else
+            finally
             {
-                Console.WriteLine("串口打开失败");
+                t_com.com_close();
             }
-            t_com.com_close();
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
-            byte z;
-            if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
+            try
             {
+                byte z;
+                if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
+                {
 
-                z = t_com.cha_xun(Convert.ToByte(di_zi.Text));
+                    z = t_com.cha_xun(Convert.ToByte(di_zi.Text));
                 
+                }
+                else
+                {
+                    Console.WriteLine("串口打开失败");
+                }
             }
-            else
+            finally
             {
-                Console.WriteLine("串口打开失败");
+                t_com.com_close();
             }
-            t_com.com_close();
         }
 
         private void btnSave_Click(object sender, RoutedEventArgs e)
@@ -290,21 +302,27 @@ namespace TEST.View
         /// </summary>
         private void button1_Click_1(object sender, RoutedEventArgs e)
         {
-            byte z;
-
-            if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
+            try
             {
+                byte z;
 
-                z = t_com.cha_xun(Convert.ToByte(di_zi.Text));
-                string text = "IF 1";
-                System.Windows.MessageBox.Show(text);
+                if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
+                {
+
+                    z = t_com.cha_xun(Convert.ToByte(di_zi.Text));
+                    string text = "IF 1";
+                    System.Windows.MessageBox.Show(text);
+                }
+                else
+                {
+                    string text = "Else 2";
+                    System.Windows.MessageBox.Show(text);
+                }
             }
-            else
+            finally
             {
-                string text = "Else 2";
-                System.Windows.MessageBox.Show(text);
+                t_com.com_close();
             }
-            t_com.com_close();
         }
 
         /// <summary>
@@ -313,27 +331,33 @@ namespace TEST.View
         /// </summary>
         private void button7_Click(object sender, RoutedEventArgs e)
         {
-            if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
+            try
             {
-                for (int i = Convert.ToInt32(textBox8.Text); i <= Convert.ToInt32(textBox10.Text); i++)
+                if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
                 {
-                    string m2 = "";
-                    m2 += Convert.ToChar(i / 10 + 65).ToString();
-                    m2 += (i % 10).ToString("0#");
-                    Console.WriteLine(m2 + "出货");
-                    t_com.m_huo_dao(Convert.ToByte(di_zi.Text), (byte)i, 0x27);
-                    System.Threading.Thread.Sleep(2000);
+                    for (int i = Convert.ToInt32(textBox8.Text); i <= Convert.ToInt32(textBox10.Text); i++)
+                    {
+                        string m2 = "";
+                        m2 += Convert.ToChar(i / 10 + 65).ToString();
+                        m2 += (i % 10).ToString("0#");
+                        Console.WriteLine(m2 + "出货");
+                        t_com.m_huo_dao(Convert.ToByte(di_zi.Text), (byte)i, 0x27);
+                        System.Threading.Thread.Sleep(2000);
+                    }
+                    string text = "IF 1";
+                    System.Windows.MessageBox.Show(text);
                 }
-                string text = "IF 1";
-                System.Windows.MessageBox.Show(text);
+                else
+                {
+                    Console.WriteLine("串口打开失败");
+                    string text = "Else 2";
+                    System.Windows.MessageBox.Show(text);
+                }
             }
-            else
+            finally
             {
-                Console.WriteLine("串口打开失败");
-                string text = "Else 2";
-                System.Windows.MessageBox.Show(text);
+                t_com.com_close();
             }
-            t_com.com_close();
         }
     }
 }

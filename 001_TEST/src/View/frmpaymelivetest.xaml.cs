@@ -449,12 +449,15 @@ namespace TEST.View
         public static string getBetween(string strSource, string strStart, string strEnd)
         {
             // The start marker's first occurrence is used, and the end marker is searched for only
-            // after it. If either marker appears nowhere in the source, the result is "".
+            // after it. If either marker appears nowhere in the source, or no end marker follows
+            // the start marker, the result is "".
             if (strSource.Contains(strStart) && strSource.Contains(strEnd))
             {
                 int Start, End;
                 Start = strSource.IndexOf(strStart, 0) + strStart.Length;
                 End = strSource.IndexOf(strEnd, Start);
+                if (End < 0)
+                    return "";
                 return strSource.Substring(Start, End - Start);
             }
             else

@@ -509,7 +509,6 @@ namespace TEST.View.DriveBoard2
                         button2.Enabled = false;
                         button3.Enabled = false;
                         button5.Enabled = false;
-                        but_stop.Enabled = false;
                         button5.Enabled = false;
                         but_getIRcheck.Enabled = false;
                         but_relay1.Enabled = false;
@@ -576,12 +575,12 @@ namespace TEST.View.DriveBoard2
                 needstop = false;
             }
 
-            // When the repeat box is checked, the whole batch restarts by calling this handler
-            // again. Each repeat nests one call deeper, and it continues after a stop or a range
-            // error until the box is unchecked.
+            // When the repeat box is checked, the whole batch restarts: this handler is queued to
+            // run once the current call returns, so repeats do not nest, and it continues after a
+            // stop or a range error until the box is unchecked.
             if (checkBox1.Checked == true)
             {
-                button5_Click(button5, new EventArgs());
+                BeginInvoke(new EventHandler(button5_Click), button5, new EventArgs());
             }
         }
 

@@ -326,7 +326,6 @@ namespace TEST.View.DriveBoard3
 							button2.Enabled = false;
 							button3.Enabled = false;
 							button5.Enabled = false;
-							but_stop.Enabled = false;
 							button5.Enabled = false;
 							but_getIRcheck.Enabled = false;
 							but_relay1.Enabled = false;
@@ -386,11 +385,12 @@ namespace TEST.View.DriveBoard3
 					needstop = false;
 				}
 			}
-			// When the loop-test box is ticked, the whole range is started again by calling this
-			// handler from itself.
+			// When the loop-test box is ticked, the whole range is started again: this handler is
+			// queued to run once the current call returns, so the stack does not grow and clicks
+			// such as unticking the box are handled between runs.
 			if (checkBox1.Checked)
 			{
-				button5_Click(button5, new System.EventArgs());
+				BeginInvoke(new EventHandler(button5_Click), button5, new System.EventArgs());
 			}
 		}
 
