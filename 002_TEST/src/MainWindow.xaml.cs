@@ -401,6 +401,7 @@ namespace TEST
                     {
                         sw.WriteLine(log);
                     }
+                    return;
                 }
                 if (!isPrepend)
                 {
@@ -441,8 +442,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241002/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241002/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -456,8 +457,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241006/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241006/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -471,8 +472,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241011/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241011/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -486,8 +487,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241014a/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241014a/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -501,8 +502,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241014b/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241014b/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -516,8 +517,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241016/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241016/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -531,8 +532,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241017/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241017/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -546,8 +547,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241022/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241022/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -561,8 +562,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241025/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241025/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -576,8 +577,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241207/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20241207/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -621,8 +622,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250113/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250113/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -636,8 +637,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/uat/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/uat/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -651,8 +652,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250211/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250211/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -667,8 +668,8 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250305/Telvanex.exe");
                 dataBase();
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250305/Telvanex.exe");
             }
             catch (Exception ex)
             {
@@ -736,9 +737,9 @@ namespace TEST
         {
             try
             {
-                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250525/Telvanex.exe");
-
                 dataBase();
+
+                kill("Telvanex", "https://telvanex.example/telvanexVM/versionControl/20250525/Telvanex.exe");
             }
             catch (Exception ex)
             {
