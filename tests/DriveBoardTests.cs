@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TEST.View.DriveBoard2;
@@ -21,6 +24,14 @@ namespace TEST.Tests
             return form;
         }
 
+        /// <summary>
+        /// A click as the user makes it, for a control that has no PerformClick (a check box).
+        /// </summary>
+        static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
         static Control PortBox(Form form)
         {
             return form.Controls.Find("cmbComPort", true)[0];
@@ -41,6 +52,9 @@ namespace TEST.Tests
                 PortBox(form).Text = "COMX";
                 form.button1.PerformClick();
                 Assert.Equal("串口参数不正确！", form.toolStripStatusLabel1.Text);
+                PortBox(form).Text = "";
+                form.button1.PerformClick();
+                Assert.Equal("串口参数不正确！", form.toolStripStatusLabel1.Text);
             }
         }
 
@@ -49,6 +63,10 @@ namespace TEST.Tests
         {
             using (var form = Shown(new frmDriveBoard2()))
             {
+                // The save box writes the results to c:/cv_log.txt, kept until the form goes.
+                Directory.CreateDirectory("c:");
+                File.Delete("c:/cv_log.txt");
+                Click(form.chk_saveContent);
                 form.button1.PerformClick();
                 form.numericUpDown1.Value = 3;
                 form.check_useirchk.Checked = true;
@@ -69,6 +87,7 @@ namespace TEST.Tests
                 Assert.StartsWith("链路测试成功", form.toolStripStatusLabel1.Text);
                 form.button2.PerformClick();
             }
+            Assert.Contains("货道编号:03,货道故障:0,转动时间:", File.ReadAllText("c:/cv_log.txt"));
         }
 
         [Fact]
@@ -122,6 +141,10 @@ namespace TEST.Tests
         {
             using (var form = Shown(new frmDriveBoard3()))
             {
+                PortBox(form).Text = "";
+                form.button1.PerformClick();
+                Assert.Equal("串口参数不正确！", form.toolStripStatusLabel1.Text);
+                PortBox(form).Text = "COM1";
                 form.button1.PerformClick();
                 form.but_relay1.PerformClick();
                 Assert.Equal("继电器1-开", form.but_relay1.Text);

@@ -12,6 +12,7 @@ namespace TEST.Tests
         {
             Assert.Equal("2027-01-01", DALv3.MainWindows.UnprotectA(DALv3.MainWindows.ProtectA("2027-01-01")));
             Assert.Equal("Cola 330ml", DALv3.MainWindows.UnprotectB(DALv3.MainWindows.ProtectB("Cola 330ml")));
+            Assert.Equal("可樂 330ml", DALv3.MainWindows.UnprotectB(DALv3.MainWindows.ProtectB("可樂 330ml")));
         }
 
         [Fact]

@@ -643,13 +643,14 @@ namespace TEST.Controller
                 string logDateTimeStr = "[" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "] ";
                 log = logDateTimeStr + log + lineNumber;
 
-                //If the file does not exist create it and write the first and second lines with this if.
+                //If the file does not exist create it with this entry as its first line.
                 if (!File.Exists(logFilePath))
                 {
                     using (StreamWriter sw = File.CreateText(logFilePath))
                     {
                         sw.WriteLine(log);
                     }
+                    return;
                 }
 
                 //Append or Prepend a new log entry to an existing log

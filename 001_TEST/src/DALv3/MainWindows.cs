@@ -86,8 +86,7 @@ namespace TEST.DALv3
             try
             {
 
-                // CreateConnection opens the file through a relative path, so it resolves against
-                // the working directory. connBuilderData uses the executable's folder instead.
+                // CreateConnection opens the file beside the executable, as connBuilderData does.
                 using (var sqlite_conn = CreateConnection())
                 {
                     SQLiteDataReader sqlite_datareader;
@@ -125,7 +124,7 @@ namespace TEST.DALv3
         {
             SQLiteConnection sqlite_conn;
             // Create a new database connection:
-            sqlite_conn = new SQLiteConnection("Data Source=hksswvendor.db; Version = 3; New=True; Compress=True;");
+            sqlite_conn = new SQLiteConnection("Data Source=" + Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "hksswvendor.db") + "; Version = 3; New=True; Compress=True;");
             // Open the connection:
             try
             {
@@ -145,14 +144,15 @@ namespace TEST.DALv3
         public void updateDBv3_pw1_product1(string val, string val2)
         {
 
-            var sqlite_conn = CreateConnection();
-            SQLiteCommand sqlite_cmd;
-            sqlite_cmd = sqlite_conn.CreateCommand();
-            sqlite_cmd.CommandText = "UPDATE product SET p02 = @p02 WHERE Barcode = @barcode";
-            sqlite_cmd.Parameters.AddWithValue("@p02", val2);
-            sqlite_cmd.Parameters.AddWithValue("@barcode", val);
-            sqlite_cmd.ExecuteNonQuery();
-
+            using (var sqlite_conn = CreateConnection())
+            {
+                SQLiteCommand sqlite_cmd;
+                sqlite_cmd = sqlite_conn.CreateCommand();
+                sqlite_cmd.CommandText = "UPDATE product SET p02 = @p02 WHERE Barcode = @barcode";
+                sqlite_cmd.Parameters.AddWithValue("@p02", val2);
+                sqlite_cmd.Parameters.AddWithValue("@barcode", val);
+                sqlite_cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>
@@ -199,14 +199,15 @@ namespace TEST.DALv3
         public void updateDBv3_product(string val1, string val2, string val3)
         {
 
-            var sqlite_conn = CreateConnection();
-            SQLiteCommand sqlite_cmd;
-            sqlite_cmd = sqlite_conn.CreateCommand();
-            sqlite_cmd.CommandText = "UPDATE product SET '" + val1?.Replace("'", "''") + "' = @value WHERE Barcode = @barcode";
-            sqlite_cmd.Parameters.AddWithValue("@value", val2);
-            sqlite_cmd.Parameters.AddWithValue("@barcode", val3);
-            sqlite_cmd.ExecuteNonQuery();
-
+            using (var sqlite_conn = CreateConnection())
+            {
+                SQLiteCommand sqlite_cmd;
+                sqlite_cmd = sqlite_conn.CreateCommand();
+                sqlite_cmd.CommandText = "UPDATE product SET '" + val1?.Replace("'", "''") + "' = @value WHERE Barcode = @barcode";
+                sqlite_cmd.Parameters.AddWithValue("@value", val2);
+                sqlite_cmd.Parameters.AddWithValue("@barcode", val3);
+                sqlite_cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>
@@ -304,8 +305,8 @@ namespace TEST.DALv3
         }
 
         /// <summary>
-        /// Same as ProtectA, but the digits go in at index 8 and then index 5. Every protected sale
-        /// column uses this variant.
+        /// Same as ProtectA, but the text is taken as UTF-8, so names in any script are kept, and the
+        /// digits go in at index 8 and then index 5. Every protected sale column uses this variant.
         /// </summary>
         public static string ProtectB(string str)
         {
@@ -313,7 +314,7 @@ namespace TEST.DALv3
             var random = new Random();
 
             byte[] optionalEntropy = Encoding.ASCII.GetBytes(Assembly.GetExecutingAssembly().FullName);
-            byte[] stringData = Encoding.ASCII.GetBytes(str);
+            byte[] stringData = Encoding.UTF8.GetBytes(str);
             string encstr = Convert.ToBase64String(ProtectedData.Protect(stringData, optionalEntropy, DataProtectionScope.CurrentUser));
             string val = random.Next(1, 9).ToString();
             encstr = encstr.Insert(8, val);
@@ -332,7 +333,7 @@ namespace TEST.DALv3
             str = str.Remove(8, 1);
             byte[] stringData = Convert.FromBase64String(str);
             byte[] optionalEntropy = Encoding.ASCII.GetBytes(Assembly.GetExecutingAssembly().FullName);
-            string decstr = Encoding.ASCII.GetString(ProtectedData.Unprotect(stringData, optionalEntropy, DataProtectionScope.CurrentUser));
+            string decstr = Encoding.UTF8.GetString(ProtectedData.Unprotect(stringData, optionalEntropy, DataProtectionScope.CurrentUser));
             return decstr;
         }
 

@@ -332,6 +332,7 @@ namespace TEST.View
                     {
                         sw.WriteLine(log);
                     }
+                    return;
                 }
 
                 if (!isPrepend)

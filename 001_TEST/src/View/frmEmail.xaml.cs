@@ -41,6 +41,7 @@ namespace TEST.View
                 _time = _time.Add(TimeSpan.FromSeconds(-1));
             }, Application.Current.Dispatcher);
             _timer.Start();
+            Closed += delegate { _timer.Stop(); };
 
 
             checkSetting();

@@ -23,7 +23,7 @@ namespace TEST.View
         public frmMac()
         {
             InitializeComponent();
-            MainWindow window = System.Windows.Application.Current.MainWindow as MainWindow;
+            MainWindow window = new MainWindow();
 
             this.txtMchID.Focus();
             // Countdown function

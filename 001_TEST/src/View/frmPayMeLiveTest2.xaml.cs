@@ -94,6 +94,7 @@ namespace TEST.View
                     {
                         sw.WriteLine(log);
                     }
+                    return;
                 }
 
                 if (!isPrepend)

@@ -24,7 +24,7 @@ namespace TEST.View
         public frmProductDetail()
         {
             InitializeComponent();
-            MainWindow frm2 = new MainWindow();
+            MainWindow frm2 = System.Windows.Application.Current.MainWindow as MainWindow;
 
             txtBarcode.Focus();
 
@@ -36,6 +36,7 @@ namespace TEST.View
                 this._time = this._time.Add(TimeSpan.FromSeconds(-1));
             }, Application.Current.Dispatcher);
             _timer.Start();
+            Closed += delegate { _timer.Stop(); };
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace TEST.View
         {
             InitializeComponent();
 
-            MainWindow m = new MainWindow();
+            MainWindow m = System.Windows.Application.Current.MainWindow as MainWindow;
         }
 
         #endregion

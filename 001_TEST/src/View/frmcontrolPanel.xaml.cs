@@ -155,6 +155,7 @@ namespace TEST.View
                         //create file if file not exists
                         fs.WriteLine(log);
                     }
+                    return;
                 }
 
                 if (!isPrepend)
@@ -255,7 +256,7 @@ namespace TEST.View
             byte[] dataBytes = Convert.FromBase64String(str);
             byte[] entropy = Encoding.ASCII.GetBytes(System.Reflection.Assembly.GetExecutingAssembly().FullName);
             string output =
-                Encoding.ASCII.GetString(ProtectedData.Unprotect(dataBytes, entropy, DataProtectionScope.CurrentUser));
+                Encoding.UTF8.GetString(ProtectedData.Unprotect(dataBytes, entropy, DataProtectionScope.CurrentUser));
 
             return output;
         }

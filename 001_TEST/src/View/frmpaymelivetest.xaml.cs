@@ -529,8 +529,9 @@ namespace TEST.View
         //PayMe-掃碼交易
         private void run4_1_Click(object sender, RoutedEventArgs e)
         {
-            // The amount is inserted as the price box text exactly as typed, as a JSON string,
-            // with currency HKD.
+            // The price box is set to 1, the amount the message names, and its text is inserted
+            // as a JSON string, with currency HKD.
+            price.Text = "1";
             string paymebody = "{\"totalAmount\":\"" + price.Text + "\",\"notificationUri\":\"https://merchant.example/webhook/prod/PayMecallback.php\",\"currencyCode\": \"HKD\"}";
             start(paymebody);
             MessageBox.Show("Generate a MPQR with\u00A0payment amount HKD1.00 on mPOS or POS system\nScan the MPQR with PayMe App\nConfirm the payment in PayMe App within 115 seconds");

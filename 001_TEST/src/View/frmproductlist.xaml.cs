@@ -33,6 +33,7 @@ namespace TEST.View
                 _time = _time.Add(TimeSpan.FromSeconds(-1));
             }, Application.Current.Dispatcher);
             _timer.Start();
+            Closed += delegate { _timer.Stop(); };
         }
         private void btnloaddata_Click(object sender, RoutedEventArgs e)
         {

@@ -100,8 +100,8 @@ namespace TEST.View.DriveBoard2
         private int RelayState = 0;
 
         /// <summary>
-        /// Log file writer. It is opened and closed by chk_saveContent_Click and is null while
-        /// saving is off.
+        /// Log file writer. It is opened and closed by chk_saveContent_Click, closed by Dispose if
+        /// still open, and is null while saving is off.
         /// </summary>
         System.IO.StreamWriter s = null;
 
@@ -117,9 +117,9 @@ namespace TEST.View.DriveBoard2
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            // Drops the first three characters, so "COM3" gives 3. Text shorter than three
-            // characters throws here, before the port-0 check runs.
-            int port = clsTools.StringToInt(cmbComPort.Text.Substring(3));
+            // Drops the first three characters, so "COM3" gives 3. Text of three characters or
+            // fewer gives 0, which the port-0 check reports.
+            int port = clsTools.StringToInt(cmbComPort.Text.Substring(Math.Min(3, cmbComPort.Text.Length)));
             int ret = 0;
             if (port == 0)
             {
@@ -1018,6 +1018,9 @@ namespace TEST.View.DriveBoard2
             {
                 components.Dispose();
             }
+            // Closes the test-result file if saving is still on, so buffered lines reach it.
+            if (disposing && s != null)
+                s.Close();
             base.Dispose(disposing);
         }
 

@@ -17,6 +17,9 @@ namespace TEST.View.DriveBoard3
             {
                 components.Dispose();
             }
+            // Closes the test-result file if saving is still on, so buffered lines reach it.
+            if (disposing && s != null)
+                s.Close();
             base.Dispose(disposing);
         }
 

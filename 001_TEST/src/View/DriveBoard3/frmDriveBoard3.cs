@@ -29,9 +29,9 @@ namespace TEST.View.DriveBoard3
 			int i;
 			int j;
 			// The port text is expected to start with three characters such as "COM", so "COM4"
-			// gives port 4. Text shorter than three characters makes Substring throw, and a parsed
-			// 0 is reported as bad input.
-			i = clsTools.StringToInt( cmbComPort.Text.Substring(3) );
+			// gives port 4. Text of three characters or fewer parses as 0, and a parsed 0 is
+			// reported as bad input.
+			i = clsTools.StringToInt( cmbComPort.Text.Substring(Math.Min(3, cmbComPort.Text.Length)) );
 			j = 0;
 			if (i == 0)
 			{
