@@ -216,13 +216,14 @@ namespace TEST.DALv3
         public void updateDBv3_driveboard(string val, string val2)
         {
 
-            var sqlite_conn = CreateConnection();
-            SQLiteCommand sqlite_cmd;
-            sqlite_cmd = sqlite_conn.CreateCommand();
-            sqlite_cmd.CommandText = "Update driveboard Set ComPort = @comPort";
-            sqlite_cmd.Parameters.AddWithValue("@comPort", val2);
-            sqlite_cmd.ExecuteNonQuery();
-
+            using (var sqlite_conn = CreateConnection())
+            {
+                SQLiteCommand sqlite_cmd;
+                sqlite_cmd = sqlite_conn.CreateCommand();
+                sqlite_cmd.CommandText = "Update driveboard Set ComPort = @comPort";
+                sqlite_cmd.Parameters.AddWithValue("@comPort", val2);
+                sqlite_cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>
@@ -232,40 +233,43 @@ namespace TEST.DALv3
         public void updateDBv3_setting(string val, string val2)
         {
 
-            var sqlite_conn = CreateConnection();
-            SQLiteCommand sqlite_cmd;
-            sqlite_cmd = sqlite_conn.CreateCommand();
-            if (Int32.Parse(val) > 10000)
+            using (var sqlite_conn = CreateConnection())
             {
-                sqlite_cmd.CommandText = "UPDATE " + SettingTable._SettingTable + " SET vkey = @vkey WHERE id = @id";
-                sqlite_cmd.Parameters.AddWithValue("@vkey", val2);
-                sqlite_cmd.Parameters.AddWithValue("@id", val);
-                sqlite_cmd.ExecuteNonQuery();
+                SQLiteCommand sqlite_cmd;
+                sqlite_cmd = sqlite_conn.CreateCommand();
+                if (Int32.Parse(val) > 10000)
+                {
+                    sqlite_cmd.CommandText = "UPDATE " + SettingTable._SettingTable + " SET vkey = @vkey WHERE id = @id";
+                    sqlite_cmd.Parameters.AddWithValue("@vkey", val2);
+                    sqlite_cmd.Parameters.AddWithValue("@id", val);
+                    sqlite_cmd.ExecuteNonQuery();
+                }
+                else
+                {
+                    sqlite_cmd.CommandText = "UPDATE setting1 SET vkey = @vkey WHERE id = @id";
+                    sqlite_cmd.Parameters.AddWithValue("@vkey", val2);
+                    sqlite_cmd.Parameters.AddWithValue("@id", val);
+                    sqlite_cmd.ExecuteNonQuery();
+                }
             }
-            else
-            {
-                sqlite_cmd.CommandText = "UPDATE setting1 SET vkey = @vkey WHERE id = @id";
-                sqlite_cmd.Parameters.AddWithValue("@vkey", val2);
-                sqlite_cmd.Parameters.AddWithValue("@id", val);
-                sqlite_cmd.ExecuteNonQuery();
-            }
-            
         }
 
         public void updateDBv3_setting_group1(string val, string val2)
         {
             
-            var sqlite_conn = CreateConnection();
-            SQLiteCommand sqlite_cmd;
-            sqlite_cmd = sqlite_conn.CreateCommand();
-            if (Int32.Parse(val) > 10000)
-                sqlite_cmd.CommandText = "UPDATE " + SettingTable._SettingTable + " SET group1 = @group1 WHERE id = @id";
-            else
-                sqlite_cmd.CommandText = "UPDATE setting1 SET group1 = @group1 WHERE id = @id";
+            using (var sqlite_conn = CreateConnection())
+            {
+                SQLiteCommand sqlite_cmd;
+                sqlite_cmd = sqlite_conn.CreateCommand();
+                if (Int32.Parse(val) > 10000)
+                    sqlite_cmd.CommandText = "UPDATE " + SettingTable._SettingTable + " SET group1 = @group1 WHERE id = @id";
+                else
+                    sqlite_cmd.CommandText = "UPDATE setting1 SET group1 = @group1 WHERE id = @id";
 
-            sqlite_cmd.Parameters.AddWithValue("@group1", val2);
-            sqlite_cmd.Parameters.AddWithValue("@id", val);
-            sqlite_cmd.ExecuteNonQuery();
+                sqlite_cmd.Parameters.AddWithValue("@group1", val2);
+                sqlite_cmd.Parameters.AddWithValue("@id", val);
+                sqlite_cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>

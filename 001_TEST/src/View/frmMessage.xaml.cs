@@ -35,6 +35,7 @@ namespace TEST.View
                 }, Application.Current.Dispatcher);
 
                 _timer.Start();
+                Closed += delegate { _timer.Stop(); };
             }catch(Exception ex) { }
             
         }

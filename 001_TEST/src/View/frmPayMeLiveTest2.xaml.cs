@@ -66,6 +66,7 @@ namespace TEST.View
             }, Application.Current.Dispatcher);
 
             _timer.Start();
+            Closed += delegate { _timer.Stop(); };
 
         }
         #endregion

@@ -45,6 +45,7 @@ namespace TEST.View
                 this._time = this._time.Add(TimeSpan.FromSeconds(-1));
             }, Application.Current.Dispatcher);
             _timer.Start();
+            Closed += delegate { _timer.Stop(); };
         }
 
         /// <summary>
@@ -67,6 +68,7 @@ namespace TEST.View
                     {
                         sw.WriteLine(log);
                     }
+                    return;
                 }
 
 

@@ -87,6 +87,9 @@ namespace TEST.View
             txtBarcode.Text = "";
             txtDrainNo.Text = "";
             txtPassword.Text = "";
+            txtEmail.Text = "";
+            txtfreeofcharge.Text = "";
+            txtfull.Text = "";
         }
 
         /// <summary>

@@ -36,6 +36,7 @@ namespace TEST.View
                 },//end of anonymous delegate
                 Application.Current.Dispatcher);
             _timer.Start();
+            Closed += delegate { _timer.Stop(); };
         }
 
         private void bankMac_Click(object sender, RoutedEventArgs e)

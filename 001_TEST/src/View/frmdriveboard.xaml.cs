@@ -117,6 +117,7 @@ namespace TEST.View
                     {
                         file.WriteLine(log);
                     }
+                    return;
                 }
 
                 if (!isPrepend)

@@ -140,8 +140,9 @@ namespace TEST.View
             // The arguments are 20 px per module, red on white, the icon at 20% of the image
             // width, a 6 px icon border, and a drawn quiet zone. The icon path is relative to the
             // working directory, and FromFile throws if the file is absent.
-            System.Drawing.Bitmap qrCodeImage = qrCode.GetGraphic(20, System.Drawing.Color.Red, System.Drawing.Color.White, (System.Drawing.Bitmap)System.Drawing.Image.FromFile(@".\image\System\PayMe-Icon-192.png"), 20, 6, true);
-            qrCodeImage.Save(FullName, System.Drawing.Imaging.ImageFormat.Jpeg);
+            using (System.Drawing.Bitmap icon = (System.Drawing.Bitmap)System.Drawing.Image.FromFile(@".\image\System\PayMe-Icon-192.png"))
+            using (System.Drawing.Bitmap qrCodeImage = qrCode.GetGraphic(20, System.Drawing.Color.Red, System.Drawing.Color.White, icon, 20, 6, true))
+                qrCodeImage.Save(FullName, System.Drawing.Imaging.ImageFormat.Jpeg);
 
             frmPayMeLiveTest2 op1 = new frmPayMeLiveTest2();
             op1.Show();
@@ -483,6 +484,7 @@ namespace TEST.View
                     {
                         sw.WriteLine(log);
                     }
+                    return;
                 }
 
                 if (!isPrepend)

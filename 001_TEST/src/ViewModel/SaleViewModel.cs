@@ -29,8 +29,9 @@ namespace TEST.ViewModel
             }
             catch(Exception ex)
             {
-                // Only the inner exception is appended to the message.
-                MessageBox.Show("Error occured while saving. " + ex.InnerException);
+                // The inner exception is appended to the message, or the exception itself when
+                // it has none.
+                MessageBox.Show("Error occured while saving. " + (ex.InnerException ?? ex));
             }
         }
     }

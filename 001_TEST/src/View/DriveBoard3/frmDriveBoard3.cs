@@ -950,6 +950,7 @@ namespace TEST.View.DriveBoard3
                     {
                         sw.WriteLine(log);
                     }
+                    return;
                 }
                 // Append mode adds the entry at the end of the file. Prepend mode reads every line
                 // and rewrites the whole file with the new entry first, so its cost grows with the
