@@ -26,14 +26,14 @@ namespace TEST.View.DriveBoard3
 
         private void button1_Click(object sender, EventArgs e)
 		{
-			int i;
-			int j;
+			int port;
+			int ret;
 			// The port text is expected to start with three characters such as "COM", so "COM4"
 			// gives port 4. Text of three characters or fewer parses as 0, and a parsed 0 is
 			// reported as bad input.
-			i = clsTools.StringToInt( cmbComPort.Text.Substring(Math.Min(3, cmbComPort.Text.Length)) );
-			j = 0;
-			if (i == 0)
+			port = clsTools.StringToInt( cmbComPort.Text.Substring(Math.Min(3, cmbComPort.Text.Length)) );
+			ret = 0;
+			if (port == 0)
 			{
 				toolStripStatusLabel1.Text = "串口参数不正确！";
 			}
@@ -41,8 +41,8 @@ namespace TEST.View.DriveBoard3
 			{
 				// The port always opens at 9600 baud; a return of 0 means success and any other
 				// value is shown as an error code.
-				j = Api.EF_OpenDev(i, 9600);
-				if (j == 0)
+				ret = Api.EF_OpenDev(port, 9600);
+				if (ret == 0)
 				{
 					cmbComPort.Enabled = false;
 					button1.Enabled = false;
@@ -61,15 +61,15 @@ namespace TEST.View.DriveBoard3
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("串口不存在或已经打开！{0}", j);
+					toolStripStatusLabel1.Text = string.Format("串口不存在或已经打开！{0}", ret);
 				}
 			}
 		}
 
 		private void button2_Click(object sender, EventArgs e)
 		{
-			int num = Api.EF_CloseDev();
-			if (num == 0)
+			int ret = Api.EF_CloseDev();
+			if (ret == 0)
 			{
 				cmbComPort.Enabled = true;
 				button1.Enabled = true;
@@ -88,7 +88,7 @@ namespace TEST.View.DriveBoard3
 			}
 			else
 			{
-				toolStripStatusLabel1.Text = string.Format("串口关闭失败！{0}", num);
+				toolStripStatusLabel1.Text = string.Format("串口关闭失败！{0}", ret);
 			}
 		}
 
@@ -98,12 +98,12 @@ namespace TEST.View.DriveBoard3
 		/// </summary>
 		public void button4_Click(object sender, EventArgs e)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num4;
-			short num3 = 0;
-			int num5 = (int)numericUpDown1.Value;
-			if (num5<0||num5>MAX_SLOT_COUNT)
+			int fault = 0;
+			int iSlottype = 0;
+			int ret;
+			short current = 0;
+			int slot_number = (int)numericUpDown1.Value;
+			if (slot_number<0||slot_number>MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
@@ -113,26 +113,26 @@ namespace TEST.View.DriveBoard3
 				// exactly. Spring maps to 0, lock to 1 and belt to 3; any other text leaves 0.
 				if (combo_SlotType.Text.Equals("弹簧货道"))
 				{
-					num2 = 0;
+					iSlottype = 0;
 				}
 				else
 				{
 					if (combo_SlotType.Text.Equals("电磁锁"))
 					{
-						num2 = 1;
+						iSlottype = 1;
 					}
 					else
 					{
 						if (combo_SlotType.Text.Equals("履带"))
 						{
-							num2 = 3;
+							iSlottype = 3;
 						}
 					}
 				}
 				// The last two flags are sent as 0 or 1 from the drop-check and elevator check
-				// boxes; num receives a status from the board.
-				num4 = Api.EF_DoTransforUseDropChkAndElevator(num5, num2, (check_useirchk.Checked ? 1 : 0), ref num, (chk_UseElevator.Checked ? 1 : 0));
-				if (num4 == 0)
+				// boxes; fault receives a status from the board.
+				ret = Api.EF_DoTransforUseDropChkAndElevator(slot_number, iSlottype, (check_useirchk.Checked ? 1 : 0), ref fault, (chk_UseElevator.Checked ? 1 : 0));
+				if (ret == 0)
 				{
 					// DoEvents below lets queued UI clicks run inside this handler, so the command
 					// buttons are disabled first to keep a second command from starting
@@ -160,24 +160,24 @@ namespace TEST.View.DriveBoard3
 							break;
 						}
 						System.Windows.Forms.Application.DoEvents();
-						num4 = Api.EF_Slot_Poll((byte)num5, ref num3, ref num);
-						// A poll return of 10 is treated as the dispense having finished. num then
+						ret = Api.EF_Slot_Poll((byte)slot_number, ref current, ref fault);
+						// A poll return of 10 is treated as the dispense having finished. fault then
 						// holds the slot fault code, with 0 meaning success.
-						if (num4 == 10)
+						if (ret == 10)
 						{
-							if (num != 0)
+							if (fault != 0)
 							{
-								toolStripStatusLabel1.Text = "货道故障[" + num.ToString() + "]";
-								WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms,有故障\r\n", num5, num, clsTools.GetStamp(DateTime.Now) - stamp));
+								toolStripStatusLabel1.Text = "货道故障[" + fault.ToString() + "]";
+								WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms,有故障\r\n", slot_number, fault, clsTools.GetStamp(DateTime.Now) - stamp));
 							}
 							else
 							{
 								toolStripStatusLabel1.Text = "出货成功";
-								WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms\r\n", num5, num, clsTools.GetStamp(DateTime.Now) - stamp));
+								WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms\r\n", slot_number, fault, clsTools.GetStamp(DateTime.Now) - stamp));
 							}
 							break;
 						}
-						toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", num3);
+						toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", current);
 					}
 					
 					button4.Enabled = true;
@@ -194,7 +194,7 @@ namespace TEST.View.DriveBoard3
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("驱动板链接错误！{0}", num4);
+					toolStripStatusLabel1.Text = string.Format("驱动板链接错误！{0}", ret);
 				}
 			}
 		}
@@ -241,24 +241,24 @@ namespace TEST.View.DriveBoard3
 
 		private void button3_Click(object sender, EventArgs e)
 		{
-			int num;
-			int num2 = 0;
-			int num3 = (int)numericUpDown1.Value;
-			if (num3 < 0 || num3 > MAX_SLOT_COUNT)
+			int ret;
+			int version = 0;
+			int slot_number = (int)numericUpDown1.Value;
+			if (slot_number < 0 || slot_number > MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
 			else
 			{
-				// num2 receives the firmware version shown on success.
-				num = Api.EF_HandShake(num3, ref num2);
-				if (num == 0)
+				// version receives the firmware version shown on success.
+				ret = Api.EF_HandShake(slot_number, ref version);
+				if (ret == 0)
 				{
-					toolStripStatusLabel1.Text = string.Format("链路测试成功,固件版本：{0}", num2);
+					toolStripStatusLabel1.Text = string.Format("链路测试成功,固件版本：{0}", version);
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("链路测试失败！{0}", num);
+					toolStripStatusLabel1.Text = string.Format("链路测试失败！{0}", ret);
 				}
 			}
 		}
@@ -269,18 +269,18 @@ namespace TEST.View.DriveBoard3
 
 		private void button5_Click(object sender, EventArgs e)
 		{
-			int num = 0;
-			int num4;
-			short num3 = 0;
-			int num5 = (int)s_text.Value;
-			int num6 = (int)e_text.Value;
-			if (num5 < 0 || num5 > MAX_SLOT_COUNT)
+			int fault = 0;
+			int ret;
+			short current = 0;
+			int s_slot_number = (int)s_text.Value;
+			int e_slot_number = (int)e_text.Value;
+			if (s_slot_number < 0 || s_slot_number > MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
 			else
 			{
-				if (num6 < 0 || num6 > MAX_SLOT_COUNT)
+				if (e_slot_number < 0 || e_slot_number > MAX_SLOT_COUNT)
 				{
 					toolStripStatusLabel1.Text = string.Format("截止货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 				}
@@ -288,7 +288,7 @@ namespace TEST.View.DriveBoard3
 				{
 					// The end slot is exclusive, so the defaults 0 and 60 test slots 0 to 59. A
 					// start equal to or above the end runs no slots.
-					for (int i = num5; i < num6; i++)
+					for (int i = s_slot_number; i < e_slot_number; i++)
 					{
 						// needstop is checked only between slots and is cleared after the loop, so
 						// a stop request ends the run once the current slot has been handled.
@@ -298,29 +298,29 @@ namespace TEST.View.DriveBoard3
 						}
 						// Moves the single-slot selector so the UI shows which slot is being
 						// tested.
-						numericUpDown1.Value = (decimal)i;
-						int num7 = 0;
+						numericUpDown1.Value = i;
+						int iSlotType = 0;
 						long stamp = clsTools.GetStamp(DateTime.Now);
 						if (combo_SlotType.Text.Equals("弹簧货道"))
 						{
-							num7 = 0;
+							iSlotType = 0;
 						}
 						else
 						{
 							if (combo_SlotType.Text.Equals("电磁锁"))
 							{
-								num7 = 1;
+								iSlotType = 1;
 							}
 							else
 							{
 								if (combo_SlotType.Text.Equals("履带"))
 								{
-									num7 = 3;
+									iSlotType = 3;
 								}
 							}
 						}
-						num4 = Api.EF_DoTransforUseDropChkAndElevator(i, num7, (check_useirchk.Checked ? 1 : 0), ref num, (chk_UseElevator.Checked ? 1 : 0));
-						if (num4 == 0)
+						ret = Api.EF_DoTransforUseDropChkAndElevator(i, iSlotType, (check_useirchk.Checked ? 1 : 0), ref fault, (chk_UseElevator.Checked ? 1 : 0));
+						if (ret == 0)
 						{
 							button4.Enabled = false;
 							button2.Enabled = false;
@@ -337,32 +337,32 @@ namespace TEST.View.DriveBoard3
 							{
 								Thread.Sleep(200);
 								System.Windows.Forms.Application.DoEvents();
-								num4 = Api.EF_Slot_Poll((byte)i, ref num3, ref num);
-								if (num4 == 10)
+								ret = Api.EF_Slot_Poll((byte)i, ref current, ref fault);
+								if (ret == 10)
 								{
-									if (num != 0)
+									if (fault != 0)
 									{
-										toolStripStatusLabel1.Text = "货道故障[" + num.ToString() + "]";
-										WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms,有故障\r\n", i, num, clsTools.GetStamp(DateTime.Now) - stamp));
+										toolStripStatusLabel1.Text = "货道故障[" + fault.ToString() + "]";
+										WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms,有故障\r\n", i, fault, clsTools.GetStamp(DateTime.Now) - stamp));
 									}
 									else
 									{
 										toolStripStatusLabel1.Text = "出货成功";
-										int num8 = (int)(clsTools.GetStamp(DateTime.Now) - stamp);
+										int time = (int)(clsTools.GetStamp(DateTime.Now) - stamp);
 										// A successful run under 2300 ms is logged as suspiciously
 										// short.
-										if (num8 < 2300)
+										if (time < 2300)
 										{
-											WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms,时间过短，请检查\r\n", i, num, num8));
+											WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms,时间过短，请检查\r\n", i, fault, time));
 										}
 										else
 										{
-											WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms\r\n", i, num, num8));
+											WriteLog(string.Format("货道编号:{0:00},货道故障:{1},转动时间:{2}ms\r\n", i, fault, time));
 										}
 									}
 									break;
 								}
-								toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", num3);
+								toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", current);
 							}
 							
 							button4.Enabled = true;
@@ -379,7 +379,7 @@ namespace TEST.View.DriveBoard3
 						}
 						else
 						{
-							toolStripStatusLabel1.Text = string.Format("驱动板链接错误！{0}", num4);
+							toolStripStatusLabel1.Text = string.Format("驱动板链接错误！{0}", ret);
 						}
 					}
 					needstop = false;
@@ -406,33 +406,33 @@ namespace TEST.View.DriveBoard3
 
 		private void button7_Click(object sender, EventArgs e)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			int num5 = 0;
-			int num6 = 0;
-			int num7 = 0;
-			int num8 = 0;
+			int id = 0;
+			int column = 0;
+			int layer = 0;
+			int min_current = 0;
+			int max_current = 0;
+			int motor_round_time = 0;
+			int max_release_time = 0;
+			int option = 0;
 			// Address 255 is used for both reading and writing parameters. The second out value
 			// fills layer and the third fills column, while EF_Slot_SetPara takes column before
 			// layer; keep both orders in step.
-			int num9 = Api.EF_Slot_ReadPara(255, ref num, ref num3, ref num2, ref num4, ref num5, ref num6, ref num7, ref num8);
-			if (num9 == 0)
+			int ret = Api.EF_Slot_ReadPara(255, ref id, ref layer, ref column, ref min_current, ref max_current, ref motor_round_time, ref max_release_time, ref option);
+			if (ret == 0)
 			{
 				try
 				{
 					// Setting Value outside a control's Minimum/Maximum throws, for example layer
 					// outside 1 to 6 or column outside 1 to 10. The catch then leaves the
 					// remaining fields unchanged, and the success text still shows.
-					txt_nid.Value = (decimal)num;
-					txt_col.Value = (decimal)num2;
-					txt_layer.Value = (decimal)num3;
-					txt_min_current.Value = (decimal)num4;
-					txt_max_current.Value = (decimal)num5;
-					txt_motor_round_time.Value = (decimal)num6;
+					txt_nid.Value = id;
+					txt_col.Value = column;
+					txt_layer.Value = layer;
+					txt_min_current.Value = min_current;
+					txt_max_current.Value = max_current;
+					txt_motor_round_time.Value = motor_round_time;
 					// Any nonzero value selects "485" (index 1); 0 selects "232".
-					if (num8 != 0)
+					if (option != 0)
 					{
 						txt_use_485.SelectedIndex = 1;
 					}
@@ -440,7 +440,7 @@ namespace TEST.View.DriveBoard3
 					{
 						txt_use_485.SelectedIndex = 0;
 					}
-					txt_max_release_time.Value = (decimal)num7;
+					txt_max_release_time.Value = max_release_time;
 				}
 				catch (Exception)
 				{
@@ -449,54 +449,54 @@ namespace TEST.View.DriveBoard3
 			}
 			else
 			{
-				toolStripStatusLabel1.Text = string.Format("驱动板错误！{0}", num9);
+				toolStripStatusLabel1.Text = string.Format("驱动板错误！{0}", ret);
 			}
 		}
 
 		private void button8_Click(object sender, EventArgs e)
 		{
-			int num = (int)txt_nid.Value;
-			int num2 = (int)txt_col.Value;
-			int num3 = (int)txt_layer.Value;
-			int num4 = (int)txt_min_current.Value;
-			int num5 = (int)txt_max_current.Value;
-			int num6 = (int)txt_motor_round_time.Value;
-			int num7 = (int)txt_max_release_time.Value;
-			int num8 = 0;
+			int id = (int)txt_nid.Value;
+			int column = (int)txt_col.Value;
+			int layer = (int)txt_layer.Value;
+			int min_current = (int)txt_min_current.Value;
+			int max_current = (int)txt_max_current.Value;
+			int motor_round_time = (int)txt_motor_round_time.Value;
+			int max_release_time = (int)txt_max_release_time.Value;
+			int option = 0;
 			if (txt_use_485.SelectedIndex == 0)
 			{
-				num8 = 0;
+				option = 0;
 			}
 			else
 			{
-				num8 = 1;
+				option = 1;
 			}
-			int num9 = Api.EF_Slot_SetPara(255, num, num2, num3, num4, num5, num6, num7, num8);
-			if (num9 == 0)
+			int ret = Api.EF_Slot_SetPara(255, id, column, layer, min_current, max_current, motor_round_time, max_release_time, option);
+			if (ret == 0)
 			{
 				toolStripStatusLabel1.Text = "驱动板链参数写入成功";
 			}
 			else
 			{
-				toolStripStatusLabel1.Text = string.Format("驱动板错误！{0}", num9);
+				toolStripStatusLabel1.Text = string.Format("驱动板错误！{0}", ret);
 			}
 		}
 
 		private void but_getIRcheck_Click(object sender, EventArgs e)
 		{
-			int num;
-			int num2 = 0;
-			int num3 = (int)numericUpDown1.Value;
-			if (num3 < 0 || num3 > MAX_SLOT_COUNT)
+			int ret;
+			int irstate = 0;
+			int slot_number = (int)numericUpDown1.Value;
+			if (slot_number < 0 || slot_number > MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
 			else
 			{
-				num = Api.EF_GetIrChkState(num3, ref num2);
-				if (num == 0)
+				ret = Api.EF_GetIrChkState(slot_number, ref irstate);
+				if (ret == 0)
 				{
-					if (num2 == 1)
+					if (irstate == 1)
 					{
 						WriteLog("掉货检测被触发过，已经自动清0\r\n");
 					}
@@ -504,11 +504,11 @@ namespace TEST.View.DriveBoard3
 					{
 						WriteLog("掉货检测没有被触发，请检查\r\n");
 					}
-					toolStripStatusLabel1.Text = string.Format("获取掉货检测状态成功", new object[0]);
+					toolStripStatusLabel1.Text = string.Format("获取掉货检测状态成功");
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("获取掉货检测状态失败！{0}", num);
+					toolStripStatusLabel1.Text = string.Format("获取掉货检测状态失败！{0}", ret);
 				}
 			}
 		}
@@ -521,19 +521,19 @@ namespace TEST.View.DriveBoard3
 		private void but_relay1_Click(object sender, EventArgs e)
 		{
 			Button button = (Button)sender;
-			int num = 0;
-			int num2 = 0;
+			int id = 0;
+			int state = 0;
 			if (button.Name.Equals("but_relay1"))
 			{
-				num = 1;
+				id = 1;
 				if (button.Text.Contains("开"))
 				{
-					num2 = 0;
+					state = 0;
 					button.Text = "继电器1-关";
 				}
 				else
 				{
-					num2 = 1;
+					state = 1;
 					button.Text = "继电器1-开";
 				}
 			}
@@ -541,15 +541,15 @@ namespace TEST.View.DriveBoard3
 			{
 				if (button.Name.Equals("but_relay2"))
 				{
-					num = 2;
+					id = 2;
 					if (button.Text.Contains("开"))
 					{
-						num2 = 0;
+						state = 0;
 						button.Text = "继电器2-关";
 					}
 					else
 					{
-						num2 = 1;
+						state = 1;
 						button.Text = "继电器2-开";
 					}
 				}
@@ -557,15 +557,15 @@ namespace TEST.View.DriveBoard3
 				{
 					if (button.Name.Equals("but_relay3"))
 					{
-						num = 3;
+						id = 3;
 						if (button.Text.Contains("开"))
 						{
-							num2 = 0;
+							state = 0;
 							button.Text = "继电器3-关";
 						}
 						else
 						{
-							num2 = 1;
+							state = 1;
 							button.Text = "继电器3-开";
 						}
 					}
@@ -573,24 +573,24 @@ namespace TEST.View.DriveBoard3
 					{
 						if (button.Name.Equals("but_relay4"))
 						{
-							num = 4;
+							id = 4;
 							if (button.Text.Contains("开"))
 							{
-								num2 = 0;
+								state = 0;
 								button.Text = "继电器4-关";
 							}
 							else
 							{
-								num2 = 1;
+								state = 1;
 								button.Text = "继电器4-开";
 							}
 						}
 					}
 				}
 			}
-			int num3;
-			int num4 = (int)numericUpDown1.Value;
-			if (num4 < 0 || num4 > MAX_SLOT_COUNT)
+			int ret;
+			int slot_number = (int)numericUpDown1.Value;
+			if (slot_number < 0 || slot_number > MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
@@ -598,15 +598,15 @@ namespace TEST.View.DriveBoard3
 			{
 				// The relay command goes to the board selected by numericUpDown1, with relay
 				// number 1 to 4 and state 0 or 1.
-				num3 = Api.EF_SetRelayState(num4, num, num2);
-				if (num3 == 0)
+				ret = Api.EF_SetRelayState(slot_number, id, state);
+				if (ret == 0)
 				{
 					WriteLog("继电器设置成功\r\n");
-					toolStripStatusLabel1.Text = string.Format("继电器设置成功", new object[0]);
+					toolStripStatusLabel1.Text = string.Format("继电器设置成功");
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("继电器设置失败！{0}", num3);
+					toolStripStatusLabel1.Text = string.Format("继电器设置失败！{0}", ret);
 				}
 			}
 		}
@@ -618,25 +618,25 @@ namespace TEST.View.DriveBoard3
 
 		private void but_getTemperature_Click(object sender, EventArgs e)
 		{
-			int num;
-			int num2 = 0;
-			int num3 = (int)numericUpDown1.Value;
-			if (num3 < 0 || num3 > MAX_SLOT_COUNT)
+			int ret;
+			int temperature = 0;
+			int slot_number = (int)numericUpDown1.Value;
+			if (slot_number < 0 || slot_number > MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
 			else
 			{
-				num = Api.EF_Pc_GetTemperature(num3, ref num2);
-				if (num == 0)
+				ret = Api.EF_Pc_GetTemperature(slot_number, ref temperature);
+				if (ret == 0)
 				{
 					// The board reports tenths of a degree, so a reading of 235 is logged as 23.5.
-					WriteLog(string.Format("当前测试温度:{0:0.0}\r\n", (double)num2 / 10.0));
-					toolStripStatusLabel1.Text = string.Format("获取温度成功", new object[0]);
+					WriteLog(string.Format("当前测试温度:{0:0.0}\r\n", temperature / 10.0));
+					toolStripStatusLabel1.Text = string.Format("获取温度成功");
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("获取温度失败！{0}", num);
+					toolStripStatusLabel1.Text = string.Format("获取温度失败！{0}", ret);
 				}
 			}
 		}
@@ -651,8 +651,8 @@ namespace TEST.View.DriveBoard3
 		/// </summary>
 		private void timer1_Tick(object sender, EventArgs e)
 		{
-			int num;
-			int num2 = (int)numericUpDown1.Value;
+			int ret;
+			int slot_number = (int)numericUpDown1.Value;
 			if (RelayState == 0)
 			{
 				RelayState = 1;
@@ -661,8 +661,8 @@ namespace TEST.View.DriveBoard3
 			{
 				RelayState = 0;
 			}
-			num = Api.EF_SetRelayState(num2, 2, RelayState);
-			if (num == 0)
+			ret = Api.EF_SetRelayState(slot_number, 2, RelayState);
+			if (ret == 0)
 			{
 				WriteLog("继电器设置成功\r\n");
 			}
@@ -680,24 +680,24 @@ namespace TEST.View.DriveBoard3
 
 		private void tim_temperloop_Tick(object sender, EventArgs e)
 		{
-			int num;
-			int num2 = 0;
-			int num3 = (int)numericUpDown1.Value;
-			if (num3 < 0 || num3 > MAX_SLOT_COUNT)
+			int ret;
+			int temperature = 0;
+			int slot_number = (int)numericUpDown1.Value;
+			if (slot_number < 0 || slot_number > MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
 			else
 			{
-				num = Api.EF_Pc_GetTemperature(num3, ref num2);
-				if (num == 0)
+				ret = Api.EF_Pc_GetTemperature(slot_number, ref temperature);
+				if (ret == 0)
 				{
-					WriteLog(string.Format("当前测试温度:{0:0.0}\r\n", (double)num2 / 10.0));
-					toolStripStatusLabel1.Text = string.Format("获取温度成功", new object[0]);
+					WriteLog(string.Format("当前测试温度:{0:0.0}\r\n", temperature / 10.0));
+					toolStripStatusLabel1.Text = string.Format("获取温度成功");
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("获取温度失败！{0}", num);
+					toolStripStatusLabel1.Text = string.Format("获取温度失败！{0}", ret);
 				}
 			}
 		}
@@ -738,20 +738,20 @@ namespace TEST.View.DriveBoard3
 
 		private void but_DcsByTime_Click(object sender, EventArgs e)
 		{
-			int num = 0;
-			int num2;
-			short num3 = 0;
-			int num4 = (int)numericUpDown1.Value;
-			int num5 = (int)txt_DcsTime.Value;
-			if (num4 < 0 || num4 > MAX_SLOT_COUNT)
+			int fault = 0;
+			int ret;
+			short current = 0;
+			int slot_number = (int)numericUpDown1.Value;
+			int lock_time = (int)txt_DcsTime.Value;
+			if (slot_number < 0 || slot_number > MAX_SLOT_COUNT)
 			{
 				toolStripStatusLabel1.Text = string.Format("起始货道号必须大于或者等于0，小于{0}！", MAX_SLOT_COUNT);
 			}
 			else
 			{
-				// num5 is the lock on-time in ms from txt_DcsTime, in the range 0 to 3000.
-				num2 = Api.EF_DoTransforDcsByTime(num4, num5, ref num);
-				if (num2 == 0)
+				// lock_time is the lock on-time in ms from txt_DcsTime, in the range 0 to 3000.
+				ret = Api.EF_DoTransforDcsByTime(slot_number, lock_time, ref fault);
+				if (ret == 0)
 				{
 					but_DcsByTime.Enabled = false;
 					button4.Enabled = false;
@@ -775,22 +775,22 @@ namespace TEST.View.DriveBoard3
 							break;
 						}
 						System.Windows.Forms.Application.DoEvents();
-						num2 = Api.EF_Slot_Poll((byte)num4, ref num3, ref num);
-						if (num2 == 10)
+						ret = Api.EF_Slot_Poll((byte)slot_number, ref current, ref fault);
+						if (ret == 10)
 						{
-							if (num != 0)
+							if (fault != 0)
 							{
-								toolStripStatusLabel1.Text = "货道故障[" + num.ToString() + "]";
-								WriteLog(string.Format("货道编号:{0:00},货道故障:{1},有故障\r\n", num4, num));
+								toolStripStatusLabel1.Text = "货道故障[" + fault.ToString() + "]";
+								WriteLog(string.Format("货道编号:{0:00},货道故障:{1},有故障\r\n", slot_number, fault));
 							}
 							else
 							{
 								toolStripStatusLabel1.Text = "出货成功";
-								WriteLog(string.Format("货道编号:{0:00},货道故障:{1}\r\n", num4, num));
+								WriteLog(string.Format("货道编号:{0:00},货道故障:{1}\r\n", slot_number, fault));
 							}
 							break;
 						}
-						toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", num3);
+						toolStripStatusLabel1.Text = string.Format("出货中,瞬时电流:{0}mA", current);
 					}
 					button4.Enabled = true;
 					button2.Enabled = true;
@@ -807,7 +807,7 @@ namespace TEST.View.DriveBoard3
 				}
 				else
 				{
-					toolStripStatusLabel1.Text = string.Format("驱动板链接错误！{0}", num2);
+					toolStripStatusLabel1.Text = string.Format("驱动板链接错误！{0}", ret);
 				}
 			}
 		}
@@ -986,8 +986,7 @@ namespace TEST.View.DriveBoard3
             }
             catch (Exception ex)
             {
-                // A logging failure is shown in a WPF message box rather than thrown to the
-                // caller.
+                // A logging failure is shown in a message box rather than thrown to the caller.
                 System.Windows.Forms.MessageBox.Show("Log" + "\n" + System.Reflection.MethodBase.GetCurrentMethod().Name + " " + ex.ToString() + " Exception Row ");
             }
         }
