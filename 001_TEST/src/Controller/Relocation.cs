@@ -8,15 +8,8 @@ using System.IO;
 using System.Windows.Media;
 using TEST.DALv3;
 
-using System.Collections.Generic;
-using System.Linq;
-
 using System.Reflection;
-using System.IO;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using RestSharp;
 using System.Data.SQLite;
 using QRCoder;
@@ -31,7 +24,7 @@ namespace TEST.Controller
     /// Lays out MainWindow from setting rows. Each element owns a block of 100 ids starting at its
     /// base (10100, 10200, and so on), and the offset within the block selects a field.
     /// </summary>
-    public class  Relocation
+    public class Relocation
     {
         public string sqL;
         public string Url;
@@ -171,8 +164,6 @@ namespace TEST.Controller
                                 break;
                         }
 
-                        int id_st1 = i;
-
                         try
                         {
                             if ((dal.readDBv3_setting((i + 57).ToString(), "vkey") == "0"))
@@ -199,20 +190,20 @@ namespace TEST.Controller
                                 double doubleWidth = System.Convert.ToDouble(dal.readDBv3_setting((i + 5).ToString(), "vkey"));
                                 a.Width = doubleWidth;
 
-                                string allPath = System.Convert.ToString(dal.readDBv3_setting((i + 6).ToString(), "vkey"));
+                                string allPath = dal.readDBv3_setting((i + 6).ToString(), "vkey");
                                 // Row +51 links this image to a product barcode, which the two
                                 // checks below use.
-                                string productBarcode = System.Convert.ToString(dal.readDBv3_setting((i + 51).ToString(), "vkey"));
+                                string productBarcode = dal.readDBv3_setting((i + 51).ToString(), "vkey");
 
                                 // A p03 of "1" or a Quantity of "0" swaps in the +7 picture,
                                 // marking the product sold out. With no product row, both reads
                                 // return the column name, so neither test matches and the normal
                                 // picture stays.
                                 if (dal.readDBv3_product("p03", productBarcode) == "1")
-                                    allPath = System.Convert.ToString(dal.readDBv3_setting((i + 7).ToString(), "vkey"));
+                                    allPath = dal.readDBv3_setting((i + 7).ToString(), "vkey");
 
                                 if (dal.readDBv3_product("Quantity", productBarcode) == "0")
-                                    allPath = System.Convert.ToString(dal.readDBv3_setting((i + 7).ToString(), "vkey"));
+                                    allPath = dal.readDBv3_setting((i + 7).ToString(), "vkey");
 
                                 // The path must be an absolute URI. A relative path throws
                                 // UriFormatException, which is logged after the size has already
@@ -220,8 +211,6 @@ namespace TEST.Controller
                                 a.Source = new BitmapImage(new Uri(allPath));
 
                             }
-
-                            i = id_st1;
 
 
                         }
@@ -294,8 +283,6 @@ namespace TEST.Controller
 
                         }
 
-                        int id_st1 = i;
-
                         try
                         {
                             // Unlike the product images, width is not cleared first. A failing
@@ -320,8 +307,6 @@ namespace TEST.Controller
                                 a.Width = doubleWidth;
 
                             }
-
-                            i = id_st1;
 
                         }
 
@@ -448,8 +433,6 @@ namespace TEST.Controller
                                 break;
                         }
 
-                        int id_st1 = i;
-
                         try
                         {
                             if ((dal.readDBv3_setting((i + 57).ToString(), "vkey") == "0"))
@@ -473,7 +456,7 @@ namespace TEST.Controller
 
                                 // Row +6 is shown as literal text. At this offset the image blocks
                                 // read a path.
-                                string allText = System.Convert.ToString(dal.readDBv3_setting((i + 6).ToString(), "vkey"));
+                                string allText = dal.readDBv3_setting((i + 6).ToString(), "vkey");
 
                                 a.Text = allText;
 
@@ -495,8 +478,6 @@ namespace TEST.Controller
                                     a.Focus();
 
                             }
-
-                            i = id_st1;
 
                         }
 
@@ -552,8 +533,6 @@ namespace TEST.Controller
                                 break;
                         }
 
-                        int id_st1 = i;
-
                         try
                         {
                             if (dal.readDBv3_setting((i + 57).ToString(), "vkey") == "0")
@@ -579,7 +558,7 @@ namespace TEST.Controller
                                 // Search, password and product boxes keep their current contents.
                                 if (i == 40400 || i == 40800)
                                 {
-                                    string allText = System.Convert.ToString(dal.readDBv3_setting((i + 6).ToString(), "vkey"));
+                                    string allText = dal.readDBv3_setting((i + 6).ToString(), "vkey");
                                     a.Text = allText;
                                 }
 
@@ -596,8 +575,6 @@ namespace TEST.Controller
                                     a.Focus();
 
                             }
-
-                            i = id_st1;
 
 
                         }

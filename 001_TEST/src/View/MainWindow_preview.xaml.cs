@@ -94,7 +94,6 @@ namespace TEST.View
                                   : i == 13000 ? mainImage30
                                   : null;
 
-                    int j = i;
                     // Each element owns a block of setting ids starting at its base i: i+1 is
                     // left, i+2 top, i+4 height, i+5 width and i+6 the image path. For mainImage03
                     // the base is 10300, so it reads 10301, 10302, 10304, 10305 and 10306.
@@ -110,7 +109,7 @@ namespace TEST.View
                     double mainImage_width = Convert.ToDouble(this.dal.readDBv3_setting((i + 5).ToString(), _key:"vkey"));
                     mainImage.Width = mainImage_width;
 
-                    string mainImage_path = Convert.ToString(this.dal.readDBv3_setting((i + 6).ToString(), _key:"vkey"));
+                    string mainImage_path = this.dal.readDBv3_setting((i + 6).ToString(), _key:"vkey");
                     // new Uri(string) accepts only an absolute URI, such as a full file path. A
                     // relative path throws UriFormatException, which is logged, and the previous
                     // picture stays.
@@ -144,7 +143,6 @@ namespace TEST.View
                                   : i == 21100 ? imgQR_ya
                                   : null;
                     
-                    int j = i;
                     double mainImage_x = Convert.ToDouble(this.dal.readDBv3_setting((i + 1).ToString(), _key:"vkey"));
                     Canvas.SetLeft(mainImage, mainImage_x);
                     double mainImage_y = Convert.ToDouble(this.dal.readDBv3_setting((i + 2).ToString(), _key:"vkey"));
@@ -202,7 +200,6 @@ namespace TEST.View
                                  : i == 33000 ? mainText30
                                  : null;
 
-                    int j = i;
                     try
                     {
                         // Setting i+57 decides whether the box is shown. A value of "0" collapses
@@ -221,7 +218,7 @@ namespace TEST.View
                             double mainText_width = Convert.ToDouble(this.dal.readDBv3_setting((i + 5).ToString(), _key:"vkey"));
                             mainText.Width = mainText_width;
 
-                            string mainText_content = Convert.ToString(this.dal.readDBv3_setting((i + 6).ToString(), _key:"vkey"));
+                            string mainText_content = this.dal.readDBv3_setting((i + 6).ToString(), _key:"vkey");
                             mainText.Text = mainText_content;
 
                             double mainText_fontsize = Convert.ToDouble(this.dal.readDBv3_setting((i + 7).ToString(), _key:"vkey"));
@@ -266,7 +263,6 @@ namespace TEST.View
                                  : i == 40800 ? lblCountDownReturn
                                  : null;
 
-                    int j = i;
                     double mainText_x = Convert.ToDouble(this.dal.readDBv3_setting((i + 1).ToString(), _key:"vkey"));
                     Canvas.SetLeft(mainText, mainText_x);
                     double mainText_y = Convert.ToDouble(this.dal.readDBv3_setting((i + 2).ToString(), _key:"vkey"));
@@ -279,7 +275,7 @@ namespace TEST.View
                     //lblCountDownPayment // lblCountDownReturn
                     if (i == 40400 | i == 40800)
                     {
-                        string mainText_content = Convert.ToString(this.dal.readDBv3_setting((i + 6).ToString(), _key:"vkey"));
+                        string mainText_content = this.dal.readDBv3_setting((i + 6).ToString(), _key:"vkey");
                         mainText.Text = mainText_content;
                     }
 
