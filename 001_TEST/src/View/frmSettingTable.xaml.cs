@@ -1031,7 +1031,7 @@ namespace TEST.View
         /// </summary>
         public void check1isDouble()
         {
-            if (!Double.TryParse(txtValue1.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue1.Text, out _))
             {
                 txtValue1.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1039,7 +1039,7 @@ namespace TEST.View
         }
         public void check2isDouble()
         {
-            if (!Double.TryParse(txtValue2.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue2.Text, out _))
             {
                 txtValue2.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1047,7 +1047,7 @@ namespace TEST.View
         }
         public void check3isDouble()
         {
-            if (!Double.TryParse(txtValue3.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue3.Text, out _))
             {
                 txtValue3.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1055,7 +1055,7 @@ namespace TEST.View
         }
         public void check4isDouble()
         {
-            if (!Double.TryParse(txtValue4.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue4.Text, out _))
             {
                 txtValue4.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1063,7 +1063,7 @@ namespace TEST.View
         }
         public void check5isDouble()
         {
-            if (!Double.TryParse(txtValue5.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue5.Text, out _))
             {
                 txtValue5.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1071,7 +1071,7 @@ namespace TEST.View
         }
         public void check6isDouble()
         {
-            if (!Double.TryParse(txtValue6.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue6.Text, out _))
             {
                 txtValue6.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1079,7 +1079,7 @@ namespace TEST.View
         }
         public void check7isDouble()
         {
-            if (!Double.TryParse(txtValue7.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue7.Text, out _))
             {
                 txtValue7.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1087,7 +1087,7 @@ namespace TEST.View
         }
         public void check8isDouble()
         {
-            if (!Double.TryParse(txtValue8.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue8.Text, out _))
             {
                 txtValue8.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1095,7 +1095,7 @@ namespace TEST.View
         }
         public void check9isDouble()
         {
-            if (!Double.TryParse(txtValue9.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue9.Text, out _))
             {
                 txtValue9.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1103,7 +1103,7 @@ namespace TEST.View
         }
         public void check10isDouble()
         {
-            if (!Double.TryParse(txtValue10.Text.ToString(), out _))
+            if (!Double.TryParse(txtValue10.Text, out _))
             {
                 txtValue10.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入數字");
@@ -1115,8 +1115,8 @@ namespace TEST.View
         /// </summary>
         public void check1isMax()
         {
-            var aa = int.Parse(txtValue1.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue1.Text);
+            if (value > 100)
             {
                 txtValue1.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1124,8 +1124,8 @@ namespace TEST.View
         }
         public void check2isMax()
         {
-            var aa = int.Parse(txtValue2.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue2.Text);
+            if (value > 100)
             {
                 txtValue2.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1133,8 +1133,8 @@ namespace TEST.View
         }
         public void check3isMax()
         {
-            var aa = int.Parse(txtValue3.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue3.Text);
+            if (value > 100)
             {
                 txtValue3.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1142,8 +1142,8 @@ namespace TEST.View
         }
         public void check4isMax()
         {
-            var aa = int.Parse(txtValue4.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue4.Text);
+            if (value > 100)
             {
                 txtValue4.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1155,8 +1155,8 @@ namespace TEST.View
         /// </summary>
         public bool check5isMax()
         {
-            var aa = int.Parse(txtValue5.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue5.Text);
+            if (value > 100)
             {
                 txtValue5.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1165,8 +1165,8 @@ namespace TEST.View
         }
         public void check6isMax()
         {
-            var aa = int.Parse(txtValue6.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue6.Text);
+            if (value > 100)
             {
                 txtValue6.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1174,8 +1174,8 @@ namespace TEST.View
         }
         public void check7isMax()
         {
-            var aa = int.Parse(txtValue7.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue7.Text);
+            if (value > 100)
             {
                 txtValue7.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1183,8 +1183,8 @@ namespace TEST.View
         }
         public void check8isMax()
         {
-            var aa = int.Parse(txtValue8.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue8.Text);
+            if (value > 100)
             {
                 txtValue8.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1192,8 +1192,8 @@ namespace TEST.View
         }
         public void check9isMax()
         {
-            var aa = int.Parse(txtValue9.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue9.Text);
+            if (value > 100)
             {
                 txtValue9.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
@@ -1201,8 +1201,8 @@ namespace TEST.View
         }
         public void check10isMax()
         {
-            var aa = int.Parse(txtValue10.Text.ToString());
-            if (aa > 100)
+            var value = int.Parse(txtValue10.Text);
+            if (value > 100)
             {
                 txtValue10.Background = Brushes.Yellow;
                 MessageBox.Show("請輸入小於100");
