@@ -26,7 +26,6 @@ namespace TEST.View
         public frmEmail()
         {
             InitializeComponent();
-            MainWindow window = System.Windows.Application.Current.MainWindow as MainWindow;
 
             this.txtEmail1.Focus();
             // Countdown function

@@ -24,7 +24,6 @@ namespace TEST.View
         public frmProductDetail()
         {
             InitializeComponent();
-            MainWindow frm2 = System.Windows.Application.Current.MainWindow as MainWindow;
 
             txtBarcode.Focus();
 

@@ -28,8 +28,6 @@ namespace TEST.View
         public frmQR()
         {
             InitializeComponent();
-
-            MainWindow m = System.Windows.Application.Current.MainWindow as MainWindow;
         }
 
         #endregion

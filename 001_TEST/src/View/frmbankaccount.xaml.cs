@@ -19,7 +19,6 @@ namespace TEST.View
         public frmBankAccount()
         {
             InitializeComponent();
-            MainWindow Window = System.Windows.Application.Current.MainWindow as MainWindow;
 
             txtMchID.Focus();
             // The window closes itself after a countdown of about 300 seconds. Each 1-second tick

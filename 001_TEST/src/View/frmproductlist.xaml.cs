@@ -19,7 +19,6 @@ namespace TEST.View
         public frmProductList()
         {
             InitializeComponent();
-            MainWindow lang_menu = System.Windows.Application.Current.MainWindow as MainWindow;
 
             // Counts down from 3000 seconds, which the "c" format shows as 00:50:00; the tick runs
             // once a second on the application dispatcher.
