@@ -71,8 +71,7 @@ namespace TEST
                 InitializeComponent();
                 System.IO.File.Copy(".\\hksswvendor.db", ".\\backup\\hksswvendor" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".db");
                 WebClient client = new WebClient();
-                WebClient client1 = new WebClient();
-                client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/auto/vc.exe", ".\\backup\\vc" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".exe");
+                client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/auto/vc.exe", ".\\backup\\vc" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".exe");
             }
             catch (Exception ex)
             {
@@ -361,25 +360,24 @@ namespace TEST
 
             try
             {
-                Retry.Do(() => SomeFunctionThatCanFail(version), TimeSpan.FromSeconds(1));
+                Retry.Do(() => DownloadAndStart(version), TimeSpan.FromSeconds(1));
             }
             catch (Exception ex)
             {
-                System.Windows.MessageBox.Show(ex.Message.ToString());
+                System.Windows.MessageBox.Show(ex.Message);
             }
         }
 
-        public void SomeFunctionThatCanFail(string version)
+        public void DownloadAndStart(string version)
         {
             WebClient client = new WebClient();
-            WebClient client1 = new WebClient();
 
             if (System.IO.File.Exists(".\\Telvanex.exe"))
             {
                 System.IO.File.Delete(".\\Telvanex.exe");
             }
 
-            client1.DownloadFile(version, ".\\Telvanex.exe");
+            client.DownloadFile(version, ".\\Telvanex.exe");
 
             Process proc = new Process();
             proc.StartInfo.FileName = ".\\Telvanex.exe";
@@ -428,7 +426,7 @@ namespace TEST
 
                         for (int i = 0; i <= lines.Count - 1; i++)
                         {
-                            sw.WriteLine(lines[i].ToString());
+                            sw.WriteLine(lines[i]);
                         }
                     }
                 }
@@ -593,11 +591,10 @@ namespace TEST
             try
             {
                 WebClient client = new WebClient();
-                WebClient client1 = new WebClient();
 
                 for (int i = 1; i <= 9; i++)
                 {
-                    client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/Image/Example/" + i + ".jpg", ".\\Image\\Example\\" + i + ".jpg");
+                    client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/Image/Example/" + i + ".jpg", ".\\Image\\Example\\" + i + ".jpg");
                 }
                 System.Windows.MessageBox.Show("Completed");
             }
@@ -684,9 +681,8 @@ namespace TEST
             try
             {
                 WebClient client = new WebClient();
-                WebClient client1 = new WebClient();
 
-                client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/delivery/4/telvanexDelivery.exe", "telvanexDelivery.exe");
+                client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/delivery/4/telvanexDelivery.exe", "telvanexDelivery.exe");
 
                 System.Windows.MessageBox.Show("Completed");
             }
@@ -701,9 +697,8 @@ namespace TEST
             try
             {
                 WebClient client = new WebClient();
-                WebClient client1 = new WebClient();
 
-                client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/delivery/3/telvanexDelivery.exe", "telvanexDelivery.exe");
+                client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/delivery/3/telvanexDelivery.exe", "telvanexDelivery.exe");
 
                 System.Windows.MessageBox.Show("Completed");
             }
@@ -718,12 +713,11 @@ namespace TEST
             try
             {
                 WebClient client = new WebClient();
-                WebClient client1 = new WebClient();
 
-                client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.dll", "DriverInterface.dll");
-                client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.exp", "DriverInterface.exp");
-                client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.lib", "DriverInterface.lib");
-                client1.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.pdb", "DriverInterface.pdb");
+                client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.dll", "DriverInterface.dll");
+                client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.exp", "DriverInterface.exp");
+                client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.lib", "DriverInterface.lib");
+                client.DownloadFile("https://telvanex.example/telvanexVM/versionControl/driverinterface/linux/DriverInterface.pdb", "DriverInterface.pdb");
 
                 System.Windows.MessageBox.Show("Completed");
             }

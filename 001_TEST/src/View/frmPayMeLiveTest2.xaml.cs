@@ -140,7 +140,7 @@ namespace TEST.View
             catch (Exception e)
             {
                 // I/O errors are shown to the user and never rethrown.
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
             }
         }
 

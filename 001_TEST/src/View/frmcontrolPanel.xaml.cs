@@ -86,10 +86,9 @@ namespace TEST.View
             try
             {
                 using (System.Net.WebClient wc = new System.Net.WebClient())
-                using (System.Net.WebClient wc2 = new System.Net.WebClient())
                 {
-                    wc2.DownloadFile("https://updates.example/telvanexVM/versionControl/downloader/downloader.exe", ".\\downloader.exe");
-                    wc2.DownloadFile("https://updates.example/telvanexVM/versionControl/downloader/downloader.exe", ".\\backup\\downloader.exe");
+                    wc.DownloadFile("https://updates.example/telvanexVM/versionControl/downloader/downloader.exe", ".\\downloader.exe");
+                    wc.DownloadFile("https://updates.example/telvanexVM/versionControl/downloader/downloader.exe", ".\\backup\\downloader.exe");
 
                     ProcessStartInfo proc = new ProcessStartInfo();
                     proc.FileName = ".\\downloader.exe";

@@ -289,7 +289,7 @@ namespace TEST.View
             }
             catch (Exception ex)
             {
-                this.txtMessage.Text = ex.Message.ToString();
+                this.txtMessage.Text = ex.Message;
             }
             finally
             {
