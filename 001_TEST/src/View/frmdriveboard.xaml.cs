@@ -107,9 +107,9 @@ namespace TEST.View
             {
                 var logFilename = @".\logDelivery1.txt";
 
-                var qrTitle = "[" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "] ";
+                var timestamp = "[" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + "] ";
 
-                log = qrTitle + log + lineNumber;
+                log = timestamp + log + lineNumber;
 
                 if (!System.IO.File.Exists(logFilename))
                 {
@@ -193,14 +193,14 @@ namespace TEST.View
                     // closed.
                     for (int i = Convert.ToInt32(textBox8.Text); i <= Convert.ToInt32(textBox10.Text); i++)
                     {
-                        string m2 = "";
+                        string slotLabel = "";
                         // This builds the slot label from a letter for the tens and two digits for
                         // the ones. For example, i = 23 gives 23 / 10 + 65 = 67 = 'C' and 3
                         // formatted "0#" = "03", so the label is "C03". From 260 upward the letter
                         // goes past 'Z'.
-                        m2 += Convert.ToChar(i / 10 + 65).ToString();
-                        m2 += (i % 10).ToString("0#");
-                        Console.WriteLine(m2 + "出货");
+                        slotLabel += Convert.ToChar(i / 10 + 65).ToString();
+                        slotLabel += (i % 10).ToString("0#");
+                        Console.WriteLine(slotLabel + "出货");
                         // (byte)i keeps only the low 8 bits, so slots above 255 wrap around.
                         // Convert.ToByte throws for an address outside 0–255. This loop sends 0x27
                         // as the last argument, and the check loop sends 40.
@@ -231,10 +231,10 @@ namespace TEST.View
                 {
                     for (int i = Convert.ToInt32(textBox8.Text); i <= Convert.ToInt32(textBox10.Text); i++)
                     {
-                        string m2 = "";
-                        m2 += Convert.ToChar(i / 10 + 65).ToString();
-                        m2 += (i % 10).ToString("0#");
-                        Console.WriteLine(m2 + "检测货道");
+                        string slotLabel = "";
+                        slotLabel += Convert.ToChar(i / 10 + 65).ToString();
+                        slotLabel += (i % 10).ToString("0#");
+                        Console.WriteLine(slotLabel + "检测货道");
                         // Waits only 100 ms between slots in the check pass.
                         t_com.m_huo_dao(Convert.ToByte(di_zi.Text), (byte)i, 40);
                         System.Threading.Thread.Sleep(100);
@@ -255,11 +255,10 @@ namespace TEST.View
         {
             try
             {
-                byte z;
                 if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
                 {
 
-                    z = t_com.cha_xun(Convert.ToByte(di_zi.Text));
+                    t_com.cha_xun(Convert.ToByte(di_zi.Text));
                 
                 }
                 else
@@ -305,19 +304,15 @@ namespace TEST.View
         {
             try
             {
-                byte z;
-
                 if (t_com.com_open(textBox5.Text, Convert.ToInt32(textBox2.Text), true, true))
                 {
 
-                    z = t_com.cha_xun(Convert.ToByte(di_zi.Text));
-                    string text = "IF 1";
-                    System.Windows.MessageBox.Show(text);
+                    t_com.cha_xun(Convert.ToByte(di_zi.Text));
+                    System.Windows.MessageBox.Show("IF 1");
                 }
                 else
                 {
-                    string text = "Else 2";
-                    System.Windows.MessageBox.Show(text);
+                    System.Windows.MessageBox.Show("Else 2");
                 }
             }
             finally
@@ -338,21 +333,19 @@ namespace TEST.View
                 {
                     for (int i = Convert.ToInt32(textBox8.Text); i <= Convert.ToInt32(textBox10.Text); i++)
                     {
-                        string m2 = "";
-                        m2 += Convert.ToChar(i / 10 + 65).ToString();
-                        m2 += (i % 10).ToString("0#");
-                        Console.WriteLine(m2 + "出货");
+                        string slotLabel = "";
+                        slotLabel += Convert.ToChar(i / 10 + 65).ToString();
+                        slotLabel += (i % 10).ToString("0#");
+                        Console.WriteLine(slotLabel + "出货");
                         t_com.m_huo_dao(Convert.ToByte(di_zi.Text), (byte)i, 0x27);
                         System.Threading.Thread.Sleep(2000);
                     }
-                    string text = "IF 1";
-                    System.Windows.MessageBox.Show(text);
+                    System.Windows.MessageBox.Show("IF 1");
                 }
                 else
                 {
                     Console.WriteLine("串口打开失败");
-                    string text = "Else 2";
-                    System.Windows.MessageBox.Show(text);
+                    System.Windows.MessageBox.Show("Else 2");
                 }
             }
             finally
