@@ -53,7 +53,7 @@ namespace TEST.View
                 this.txtEmail1.Text = readDB("checkEmail1");
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 MessageBox.Show("2001 checkSetting");
             }
@@ -112,7 +112,7 @@ namespace TEST.View
 
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 MessageBox.Show("2002 readDB error");
             }

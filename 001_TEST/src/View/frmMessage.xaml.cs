@@ -36,7 +36,7 @@ namespace TEST.View
 
                 _timer.Start();
                 Closed += delegate { _timer.Stop(); };
-            }catch(Exception ex) { }
+            }catch(Exception) { }
             
         }
     }
