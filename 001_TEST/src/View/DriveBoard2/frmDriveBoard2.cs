@@ -601,9 +601,9 @@ namespace TEST.View.DriveBoard2
         /// </summary>
         private void button7_Click(object sender, EventArgs e)
         {
-            int DriveBoarID = 0;
-            int row = 0;
-            int col = 0;
+            int DriveBoardID = 0;
+            int layer = 0;
+            int column = 0;
             int min_current = 0;
             int max_current = 0;
             int motor_round_time = 0;
@@ -611,16 +611,16 @@ namespace TEST.View.DriveBoard2
             int option = 0;
 
             // Address 255 is used for reading parameters; the write below uses it too.
-            int ret = Api.EF_Slot_ReadPara((byte)(255), ref DriveBoarID, ref row, ref col, ref min_current, ref max_current, ref motor_round_time, ref max_release_time, ref option);
+            int ret = Api.EF_Slot_ReadPara(255, ref DriveBoardID, ref layer, ref column, ref min_current, ref max_current, ref motor_round_time, ref max_release_time, ref option);
             if (ret == 0)
             {
                 // A NumericUpDown throws when a value is outside its range. The catch skips the
                 // remaining fields, which keep their old values, and success is still reported.
                 try
                 {
-                    txt_nid.Value = DriveBoarID;
-                    txt_col.Value = col;
-                    txt_layer.Value = row;
+                    txt_nid.Value = DriveBoardID;
+                    txt_col.Value = column;
+                    txt_layer.Value = layer;
                     txt_min_current.Value = min_current;
                     txt_max_current.Value = max_current;
                     txt_motor_round_time.Value = motor_round_time;
@@ -646,9 +646,9 @@ namespace TEST.View.DriveBoard2
         /// </summary>
         private void button8_Click(object sender, EventArgs e)
         {
-            int DriveBoarID = (int)(txt_nid.Value);
-            int row = (int)(txt_col.Value);
-            int col = (int)(txt_layer.Value);
+            int DriveBoardID = (int)(txt_nid.Value);
+            int column = (int)(txt_col.Value);
+            int layer = (int)(txt_layer.Value);
             int min_current = (int)(txt_min_current.Value);
             int max_current = (int)(txt_max_current.Value);
             int motor_round_time = (int)(txt_motor_round_time.Value);
@@ -657,7 +657,7 @@ namespace TEST.View.DriveBoard2
             if (txt_use_485.SelectedIndex == 0) option = 0;
             else option = 1;
 
-            int ret = Api.EF_Slot_SetPara((byte)(255), DriveBoarID, row, col, min_current, max_current, motor_round_time, max_release_time, option);
+            int ret = Api.EF_Slot_SetPara(255, DriveBoardID, column, layer, min_current, max_current, motor_round_time, max_release_time, option);
             if (ret == 0)
             {
                 toolStripStatusLabel1.Text = "驱动板链参数写入成功";
